@@ -48,7 +48,7 @@ public class SmileyGUI : MonoBehaviour
 			// seconds of coasting first.
 			if( 0 < Global.currentPower ) m_lastAccelerationTime = Time.time;
 
-			if( false == m_msgPostStop && false != isAtDisembarkArea && 0.01f > Global.currentSpeed && null != firstSignal && TrackSignal.eType.stopBlock == firstSignal.m_type && TrackSignal.eState.Red == firstSignal.GetState() )
+			if( false == m_msgPostStop && false != isAtDisembarkArea && 0.01f > Global.currentSpeed && null != firstSignal && eSignal.Hp == firstSignal.m_type && 0 == firstSignal.GetState() )
 			{
 				m_msgPostStop = true;
 				Show( LNG.Get( "SMILEY_TEXT_POSTSTOP" ), eMsgIcon.happy );
@@ -87,7 +87,7 @@ public class SmileyGUI : MonoBehaviour
 
 			if( 3 > m_lvlMan.GetLevelId() )
 			{
-				if( null != firstSignal && ( TrackSignal.eType.stopBlock != firstSignal.m_type || TrackSignal.eState.Red == firstSignal.GetState() ))
+				if( null != firstSignal && ( eSignal.Hp != firstSignal.m_type || 0 == firstSignal.GetState() ))
 				{
 					// Only limits beyond the first 1000 and less than 1000 ahead are announced;
 					// storing the value prevents repeating the same limit.

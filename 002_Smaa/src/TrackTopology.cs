@@ -46,7 +46,7 @@ public class TrackTopology : MonoBehaviour
     private float m_timeLeft;
     private float m_trackDuration;
 
-    private RandomThunder m_storm;
+    private Storm m_storm;
 
     void OnEnable()
     {
@@ -55,7 +55,7 @@ public class TrackTopology : MonoBehaviour
         m_guiMenu = FindObjectOfType<GuiMenu>();
         // Also finds inactive objects, because HandleRain deactivates the storm object; throws if
         // none exists.
-        m_storm = Resources.FindObjectsOfTypeAll<RandomThunder>()[0];
+        m_storm = Resources.FindObjectsOfTypeAll<Storm>()[0];
 
         m_lvlMan = FindObjectOfType<LevelManager>();
         // Starts at the cap so that the first HandleSpeed call has a limit before any speed limit

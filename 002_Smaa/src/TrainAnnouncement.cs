@@ -57,7 +57,7 @@ public class TrainAnnouncement : MonoBehaviour
 
 			// Only stations not already green, and only past the suppression distance set by the
 			// last announcement.
-			if (null != nextSignal && TrackSignal.eType.eStation == nextSignal.m_type && TrackSignalState.eType.eGreen != nextSignal.GetState() && Global.tripCounter > m_ignoreAnnouncementDistance)
+			if (null != nextSignal && eSignal.Hp == nextSignal.m_type && 1 != nextSignal.GetState() && Global.tripCounter > m_ignoreAnnouncementDistance)
 			{
 				if (c_announcementDistance > nextSignal.m_position - Global.tripCounter)
 				{

@@ -271,7 +271,7 @@ public class TrainControl : MonoBehaviour
                     TrackSignal t_nextSignal = m_topology.GetNextSignal();
                     if (null != t_nextSignal)
                     {
-                        if (TrackSignal.eSignalType.DISEMBARK_BEFEHL == t_nextSignal.m_type)
+                        if (eSignal.Hp == t_nextSignal.m_type)
                         {
                             // An order-type signal is moved from state 0 to 1, or from 2 to 3,
                             // when the doors close.
