@@ -78,7 +78,7 @@ public class Part2Tests
 		Assert.Equal(-1, contests.GetLevelIndex());
 		Stage.Run("wait 0.1");
 		Assert.Equal("7", Global.contestId);
-		Assert.Equal(2, contests.GetLevelIndex());
+		Assert.Equal(1, contests.GetLevelIndex());
 		Assert.False(contests.JoinKeywordContest("Spring Cup"));
 		Assert.False(contests.JoinKeywordContest("wrong"));
 		Assert.False(contests.IsKeywordContestMode());

@@ -19,6 +19,18 @@ static class Stage
 		return output;
 	}
 
+	/// <summary>Loads a scene of the start in this process, after a_before has prepared the fresh world.</summary>
+	public static StringWriter Start(string a_scene, Action a_before)
+	{
+		Engine.Reset();
+		StringWriter output = new StringWriter();
+		Engine.Out = output;
+		a_before();
+		Program.RegisterScenes();
+		Engine.LoadFirstScene(a_scene);
+		return output;
+	}
+
 	public static void Run(params string[] a_commands)
 	{
 		foreach (string c in a_commands) Device.Command(c);

@@ -29,3 +29,13 @@ public static class Art
 		return mesh;
 	}
 }
+
+/// <summary>
+/// Material assets shared by the world scene and the level scenes.
+/// </summary>
+public static class SharedArt
+{
+	public static readonly Material AlphaMat = new Material("alpha");
+	public static readonly Material AlphaNightMat = new Material("alpha_night");
+	public static readonly Material FakeLightMat = new Material("fake_light");
+}

@@ -97,7 +97,7 @@ namespace UnityEngine
 		public static string ScreenText()
 		{
 			StringBuilder sb = new StringBuilder();
-			sb.AppendLine("== screen " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s ==");
+			sb.AppendLine("== screen " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s, ambient " + RenderSettings.ambientLight + ", fog " + (RenderSettings.fog ? RenderSettings.fogDensity.ToString("0.000", CultureInfo.InvariantCulture) : "off") + " ==");
 			List<string> clickable = new List<string>();
 			foreach (GameObject go in Engine.s_objects.ToArray())
 			{
@@ -124,6 +124,12 @@ namespace UnityEngine
 			foreach (Component c in go.m_components) if (!(c is Transform)) sb.Append(" " + c.GetType().Name);
 			MeshFilter mf = go.GetComponent<MeshFilter>();
 			if (null != mf && null != mf.sharedMesh) sb.Append(" vertices " + mf.sharedMesh.vertexCount);
+			Renderer r = go.GetComponent<Renderer>();
+			if (null != r && null != r.sharedMaterial) sb.Append(" material " + r.sharedMaterial.name);
+			Skybox sky = go.GetComponent<Skybox>();
+			if (null != sky && null != sky.material) sb.Append(" skybox " + sky.material.name);
+			Light light = go.GetComponent<Light>();
+			if (null != light) sb.Append(" intensity " + light.intensity.ToString(CultureInfo.InvariantCulture) + " mask " + light.cullingMask);
 			TextMesh tm = go.GetComponent<TextMesh>();
 			if (null != tm) sb.Append(" text \"" + Flat(tm.text) + "\"");
 			GUIText gt = go.GetComponent<GUIText>();

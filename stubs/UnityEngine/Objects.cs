@@ -19,7 +19,7 @@ namespace UnityEngine
 			return aNull || bNull ? aNull && bNull : ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Object ? this == (Object)o : ReferenceEquals(o, null) && !this; }
+		public override bool Equals(object o) { return ReferenceEquals(this, o); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 

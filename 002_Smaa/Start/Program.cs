@@ -1,0 +1,48 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The start: plays the Unity player's part. It starts the server stand-in, registers the scenes,
+/// loads the first one and reads device commands from standard input.
+/// Usage: 002_Smaa [scene] [--web] [--editor]
+/// </summary>
+public static class Program
+{
+	public static void Main(string[] a_args)
+	{
+		string scene = "0";
+		foreach (string arg in a_args)
+		{
+			if ("--web" == arg)
+				Engine.isWebPlayer = true;
+			else if ("--editor" == arg)
+				Engine.isEditor = true;
+			else
+				scene = arg;
+		}
+
+		GameServer.Server server = new GameServer.Server().Start();
+		Global.webPath = server.Url + "/verwaltung";
+		if (Engine.isWebPlayer)
+			Engine.dataPath = Global.webPath;
+		Engine.Print("[server] " + Global.webPath);
+		RegisterScenes();
+		Engine.LoadFirstScene(scene);
+		Device.Run(Console.In);
+		server.Stop();
+	}
+
+	/// <summary>
+	/// Registers every scene by build index and name, as the build settings list them.
+	/// </summary>
+	public static void RegisterScenes()
+	{
+		Engine.RegisterScene(0, "menu", MenuScene.Build);
+		Engine.RegisterScene(1, "world", WorldScene.Build);
+		for (int i = 0; i < WorldScene.c_trackDistances.Length; i++)
+		{
+			int level = i;
+			Engine.RegisterScene(-1, "levels_" + i, () => LevelScenes.Build(level));
+		}
+	}
+}

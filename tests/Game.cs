@@ -1,0 +1,44 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net.Http;
+
+/// <summary>
+/// Runs the start (dotnet 002_Smaa.dll) as a player would: arguments, then device commands on
+/// standard input; returns all that it printed.
+/// </summary>
+static class Game
+{
+	public static string Run(string a_args, params string[] a_commands) { return Run(a_args, null, a_commands); }
+
+	/// <summary>a_server is called with the server stand-in's address before the commands are sent.</summary>
+	public static string Run(string a_args, Action<string> a_server, params string[] a_commands)
+	{
+		ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "002_Smaa.dll") + " " + a_args)
+		{
+			RedirectStandardInput = true,
+			RedirectStandardOutput = true,
+			UseShellExecute = false,
+			WorkingDirectory = Path.GetTempPath()
+		};
+		using (Process p = Process.Start(psi))
+		{
+			string first = p.StandardOutput.ReadLine();
+			if (null != a_server) a_server(first.Substring("[server] ".Length));
+			p.StandardInput.WriteLine(string.Join("\n", a_commands));
+			p.StandardInput.WriteLine("quit");
+			p.StandardInput.Close();
+			string output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit(60000);
+			return first + "\n" + output;
+		}
+	}
+
+	public static string Get(string a_url)
+	{
+		using (HttpClient client = new HttpClient()) return client.GetStringAsync(a_url).Result;
+	}
+
+	/// <summary>The last screen the run printed.</summary>
+	public static string LastScreen(string a_output) { return a_output.Substring(a_output.LastIndexOf("== screen", StringComparison.Ordinal)); }
+}

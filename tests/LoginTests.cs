@@ -1,0 +1,60 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class LoginTests
+{
+	[Fact]
+	public void NewNameRegistersTakenNameIsRefusedEmptyNameDoesNothing()
+	{
+		string output = Game.Run("",
+			"wait 0.2", "click btn_login", "wait 0.4", "screen",
+			"type input_loginName Alice", "click btn_login", "wait 0.4",
+			"click btn_profile", "wait 0.4", "screen",
+			"click btn_transferCode", "wait 0.4", "click btn_home", "wait 0.4",
+			"type input_loginName Alice", "click btn_login", "wait 0.4", "screen",
+			"click btn_lngDe", "wait 0.5", "screen");
+		string[] screens = output.Split("== screen");
+		Assert.Contains("txt_title: Please enter your name", screens[1]);
+		Assert.Contains("txt_title: Profile: Alice", screens[2]);
+		Assert.Matches("txt_transferCode: [0-9]{8}", screens[2]);
+		Assert.Contains("txt_loginCaption: <color=\"red\">Name already in use!</color>", screens[3]);
+		Assert.Contains("txt_title: Hauptmenü", screens[4]);
+	}
+
+	[Fact]
+	public void SavedNameAndCodeLogInByThemselvesAndAWrongPairDoesNot()
+	{
+		GameServer.Server server = new GameServer.Server().Start();
+		string code = Game.Get(server.Url + "/account.php?name=Dora");
+		foreach (string pair in new[] { code, "00000000" })
+		{
+			Stage.Start("0", () =>
+			{
+				Global.webPath = server.Url;
+				Global.playerName = string.Empty;
+				PlayerPrefs.SetString(Global.prefPlayerName, "Dora");
+				PlayerPrefs.SetString(Global.prefPlayerCode, pair);
+			});
+			Stage.Run("wait 0.2", "screen");
+			Assert.Equal(code == pair ? "Dora" : string.Empty, Global.playerName);
+			Assert.Equal(code == pair ? "Main Menu" : "Please enter your name", Stage.Find("txt_title").GetComponent<TextMesh>().text);
+		}
+		server.Stop();
+	}
+
+	[Fact]
+	public void WithTheServerUnreachableThePlayerStillGetsIn()
+	{
+		GameServer.Server server = new GameServer.Server().Start();
+		server.Stop();
+		StringWriter output = Stage.Start("0", () =>
+		{
+			Global.webPath = server.Url;
+			Global.playerName = string.Empty;
+		});
+		Stage.Run("wait 0.2", "type input_loginName Eve", "click btn_login", "wait 0.4", "screen");
+		Assert.Equal("Eve", Global.playerName);
+		Assert.Contains("txt_title: Main Menu", output.ToString());
+	}
+}
