@@ -11,8 +11,11 @@ static class Game
 {
 	public static string Run(string a_args, params string[] a_commands) { return Run(a_args, null, a_commands); }
 
-	/// <summary>a_server is called with the server stand-in's address before the commands are sent.</summary>
-	public static string Run(string a_args, Action<string> a_server, params string[] a_commands)
+	/// <summary>
+	/// a_server is called with the server stand-in's address before the commands are sent; what it
+	/// returns replaces $1 in the commands.
+	/// </summary>
+	public static string Run(string a_args, Func<string, string> a_server, params string[] a_commands)
 	{
 		ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "002_Smaa.dll") + " " + a_args)
 		{
@@ -24,8 +27,8 @@ static class Game
 		using (Process p = Process.Start(psi))
 		{
 			string first = p.StandardOutput.ReadLine();
-			if (null != a_server) a_server(first.Substring("[server] ".Length));
-			p.StandardInput.WriteLine(string.Join("\n", a_commands));
+			string value = null == a_server ? string.Empty : a_server(first.Substring("[server] ".Length));
+			p.StandardInput.WriteLine(string.Join("\n", a_commands).Replace("$1", value));
 			p.StandardInput.WriteLine("quit");
 			p.StandardInput.Close();
 			string output = p.StandardOutput.ReadToEnd();

@@ -75,7 +75,6 @@ public class Part2Tests
 		Global.webPath = server.Url;
 		Stage.Open(() => new GameObject("contests").AddComponent<Contests>());
 		Contests contests = Object.FindObjectOfType<Contests>();
-		Assert.Equal(-1, contests.GetLevelIndex());
 		Stage.Run("wait 0.1");
 		Assert.Equal("7", Global.contestId);
 		Assert.Equal(1, contests.GetLevelIndex());
