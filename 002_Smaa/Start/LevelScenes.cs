@@ -20,9 +20,9 @@ public static class LevelScenes
 		topology.m_isNight = 5 == a_level;
 		topology.m_isRaining = 6 == a_level;
 
-		// track pieces every 250 m, from behind the start station to beyond the last signal
+		// track pieces every 250 m, from the start to beyond the last signal
 		Track prev = null;
-		for (float z = -300f; z <= length + 500f; z += 250f)
+		for (float z = 0f; z <= length + 500f; z += 250f)
 		{
 			GameObject piece = Kit.Go("track_" + z, root);
 			piece.transform.position = new Vector3(0f, 0f, z);
@@ -54,13 +54,14 @@ public static class LevelScenes
 				signals.Add(Signal(root, eSignal.Vr, stop - 200f, 0));
 				stationNames.Add(c_stationNames[(a_level + k) % c_stationNames.Length]);
 				specials.Add(Special(root, "s_bhf_" + stationNames[k - 1], stop, 0));
-				// the first exit signal needs the Befehl button once the doors have closed
-				signals.Add(Signal(root, eSignal.Hp, stop + 150f, 1 == k ? 2 : 0));
+				signals.Add(Signal(root, eSignal.Hp, stop + 150f, 0));
 				if (1 == k)
 				{
 					specials.Add(Special(root, "s_bhf_pass", stop + 450f, 1));
 					signals.Add(Signal(root, eSignal.Lf6, stop + 300f, 6));
 					signals.Add(Signal(root, eSignal.Lf7, stop + 600f, 6));
+					// a main signal showing the substitute signal: passed only with the Befehl button
+					signals.Add(Signal(root, eSignal.Hp, stop + 900f, 3));
 				}
 			}
 			signals.Add(Signal(root, eSignal.Vr, length - 400f, 0));

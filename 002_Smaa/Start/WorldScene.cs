@@ -77,6 +77,7 @@ public static class WorldScene
 	{
 		GameObject train = Kit.Go("Train", null, 0f, 1.2f);
 		TrainControl tc = train.AddComponent<TrainControl>();
+		tc.drag = 0.05f;
 		Kit.Audio(train, "train_engine").loop = true;
 		Kit.Audio(Kit.Go("Soundbox", train.transform), null);
 		Kit.Audio(Kit.Go("BrakeSound", train.transform), "brake").loop = true;
