@@ -40,6 +40,7 @@ public static class LevelScenes
 		List<TrackSpecial> specials = new List<TrackSpecial>();
 		List<string> stationNames = new List<string>();
 		specials.Add(Special(root, "s_bhf_start", -150f, 0));
+		signals.Add(Signal(root, eSignal.Hp, 50f, 1));
 		if (0 == a_level)
 		{
 			signals.Add(Signal(root, eSignal.Vr, 700f, 0));
