@@ -68,7 +68,7 @@ public class DrivingTests
 	[Fact]
 	public void StopAtTheStationOpenAndCloseDoorsThenFinishWithScoresUnlockAndHighscore()
 	{
-		string output = Drive(s_start, s_fullThrottle40s, s_coastAndBrakeAtTheStation, s_wachsamAndStop, new[] { "find hp0" }, s_doors, new[] { "find hp1" },
+		string output = Drive(s_start, s_fullThrottle40s, s_coastAndBrakeAtTheStation, s_wachsamAndStop, new[] { "find sig_Hp_1650/hp0" }, s_doors, new[] { "find sig_Hp_1650/hp1" },
 			s_releaseBrakeFullThrottle, new[] { "wait 19", "press btn_drive 0.07", "wait 0.1", "release", "wait 40",
 			"press btn_brake 0.203", "wait 3", "press btn_brake 0.26", "wait 0.1", "release", "wait 4",
 			"press btn_pzbBefehl", "wait 6", "release", "wait 15.5", "click btn_pzbWachsam", "wait 32.5",

@@ -117,7 +117,10 @@ namespace UnityEngine
 
 		static string FindText(string a_name)
 		{
-			GameObject go = Engine.FindAny(a_name);
+			// "parent/child" names a child of the object called parent
+			string[] path = a_name.Split(new[] { '/' }, 2);
+			GameObject go = Engine.FindAny(path[0]);
+			if (null != go && path.Length > 1) go = null == go.transform.Find(path[1]) ? null : go.transform.Find(path[1]).gameObject;
 			if (null == go) return "[find] " + a_name + ": none";
 			Transform t = go.transform;
 			StringBuilder sb = new StringBuilder("[find] " + go.name + " active " + go.activeInHierarchy + " position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale + " components");
