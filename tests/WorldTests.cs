@@ -27,8 +27,8 @@ public class WorldTests
 		Assert.Contains("[find] pic_finger active True position (-10.50, -12.00, -6.31)", output);
 		Assert.Contains("[find] lever_drive active True position (0.00, -10.55, 0.00)", output);
 		Assert.Contains("txt_tutorialTitle: Timetable", screens[3]);
-		Assert.Contains("[find] pic_fahrplanHighlight active False position (0.00, 0.00, 0.00) rotation (-0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components\n[find] pic_fahrplanHighlight active True", output);
-		Assert.Contains("[find] gui_routeBox_0 active False position (-0.00, 0.00, 0.00) rotation (-0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components\n[find] pic_fahrplanHighlight active False", output);
+		Assert.Contains("[find] pic_fahrplanHighlight active False position (0.00, 0.00, 0.00) rotation (0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components\n[find] pic_fahrplanHighlight active True", output);
+		Assert.Contains("[find] gui_routeBox_0 active False position (0.00, 0.00, 0.00) rotation (0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components\n[find] pic_fahrplanHighlight active False", output);
 		Assert.Contains("txt_tutorialTitle: Topography Graph", screens[4]);
 	}
 
@@ -39,7 +39,7 @@ public class WorldTests
 			"press btn_drive 0.26", "wait 0.1", "release", "wait 27.3", "find splash(Clone)", "wait 0.06", "find Sun", "wait 0.06", "find Sun",
 			"wait 0.06", "find Sun", "wait 0.06", "find Sun", "wait 24.5", "find rain", "find Storm", "wait 6", "find rain");
 		Assert.Contains("components Camera Skybox GUI3dMaster skybox sky_rain", output);
-		Assert.Contains("[find] Sun active True position (0.00, 0.00, 0.00) rotation (-0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components Light intensity 0.8 mask -1", output);
+		Assert.Contains("[find] Sun active True position (0.00, 0.00, 0.00) rotation (0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components Light intensity 0.8 mask -1", output);
 		Assert.Contains("[audio] rain: rain", output);
 		Assert.Contains("mask 16777215", output);
 		Assert.Contains("[audio] Storm: thunder", output);
@@ -58,7 +58,7 @@ public class WorldTests
 		Assert.Contains("skybox sky_night", output);
 		Assert.Contains("Light intensity 0.4 mask 4096", output);
 		Assert.Contains("[find] headlights active True", output);
-		Assert.Contains("[find] tree active True position (8.00, 0.00, 0.00) rotation (-0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components\n", output);
+		Assert.Contains("[find] tree active True position (8.00, 0.00, 0.00) rotation (0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components\n", output);
 		Assert.Contains("material fake_light", output);
 		Assert.Contains("material alpha_night", output);
 
@@ -79,7 +79,7 @@ public class WorldTests
 		Assert.Contains("[find] OtherTrain active True", output);
 		Assert.Contains("[audio] other_train_sound(Clone): other_train", output);
 		string[] wagon = output.Split('\n').Where(l => l.StartsWith("[find] wagon_0")).ToArray();
-		Assert.Contains("rotation (-0.00, 180.00, 0.00)", wagon[0]);
+		Assert.Contains("rotation (0.00, 180.00, 0.00)", wagon[0]);
 		float z0 = float.Parse(wagon[0].Split(", ")[2].Split(')')[0]), z1 = float.Parse(wagon[1].Split(", ")[2].Split(')')[0]);
 		Assert.InRange(z0, 2600f, 2750f);
 		Assert.Equal(100f, z0 - z1, 0);
@@ -91,8 +91,8 @@ public class WorldTests
 		string output = Run(1, false, "find flare_green", "find flare_red_l", "find hp0", "find bue0",
 			"press btn_drive 0.26", "wait 0.1", "release", "wait 45", "find bue1", "wait 0.5", "find bue1",
 			"key p", "wait 3.1", "screen");
-		Assert.Contains("[find] flare_green active True position (4.00, 0.00, 50.00) rotation (-0.00, 0.00, 0.00) scale (5.01, 5.01, 5.01)", output);
-		Assert.Contains("[find] flare_red_l active True position (4.00, 0.00, 1650.00) rotation (-0.00, 0.00, 0.00) scale (8.00, 8.00, 8.00)", output);
+		Assert.Contains("[find] flare_green active True position (4.00, 0.00, 50.00) rotation (0.00, 0.00, 0.00) scale (5.01, 5.01, 5.01)", output);
+		Assert.Contains("[find] flare_red_l active True position (4.00, 0.00, 1650.00) rotation (0.00, 0.00, 0.00) scale (8.00, 8.00, 8.00)", output);
 		Assert.Contains("[find] hp0 active True position (4.00, 0.00, 1650.00)", output);
 		Assert.Contains("[find] bue0 active True position (4.00, 0.00, 800.00)", output);
 		string[] bue = output.Split('\n').Where(l => l.StartsWith("[find] bue1")).ToArray();

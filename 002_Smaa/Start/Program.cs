@@ -26,6 +26,11 @@ public static class Program
 		if (Engine.isWebPlayer)
 			Engine.dataPath = Global.webPath;
 		Engine.Print("[server] " + Global.webPath);
+		if ("classic" == scene)
+		{
+			// the web player build holds the classic scene alone, as build index 0
+			Engine.RegisterScene(0, "classic", ClassicScene.Build);
+		}
 		RegisterScenes();
 		Engine.LoadFirstScene(scene);
 		Device.Run(Console.In);
@@ -39,6 +44,7 @@ public static class Program
 	{
 		Engine.RegisterScene(0, "menu", MenuScene.Build);
 		Engine.RegisterScene(1, "world", WorldScene.Build);
+		Engine.RegisterScene(-1, "classic", ClassicScene.Build);
 		for (int i = 0; i < WorldScene.c_trackDistances.Length; i++)
 		{
 			int level = i;

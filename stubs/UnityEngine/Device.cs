@@ -92,6 +92,13 @@ namespace UnityEngine
 			return go;
 		}
 
+		static string MaterialText(Material a_mat)
+		{
+			StringBuilder sb = new StringBuilder(a_mat.name);
+			foreach (KeyValuePair<string, float> f in a_mat.m_floats) sb.Append(" " + f.Key + "=" + f.Value.ToString("0.00", CultureInfo.InvariantCulture));
+			return sb.ToString();
+		}
+
 		static string Flat(string a_text) { return (a_text ?? string.Empty).Replace("\n", "\\n"); }
 
 		public static string ScreenText()
@@ -128,9 +135,11 @@ namespace UnityEngine
 			MeshFilter mf = go.GetComponent<MeshFilter>();
 			if (null != mf && null != mf.sharedMesh) sb.Append(" vertices " + mf.sharedMesh.vertexCount);
 			Renderer r = go.GetComponent<Renderer>();
-			if (null != r && null != r.sharedMaterial) sb.Append(" material " + r.sharedMaterial.name);
+			if (null != r && null != r.sharedMaterial) sb.Append(" material " + MaterialText(r.sharedMaterial));
 			Skybox sky = go.GetComponent<Skybox>();
-			if (null != sky && null != sky.material) sb.Append(" skybox " + sky.material.name);
+			if (null != sky && null != sky.material) sb.Append(" skybox " + MaterialText(sky.material));
+			GUITexture gtex = go.GetComponent<GUITexture>();
+			if (null != gtex) sb.Append(" texture " + (null == gtex.texture ? "none" : gtex.texture.name) + " enabled " + gtex.enabled + " inset " + gtex.pixelInset.y.ToString("0.0", CultureInfo.InvariantCulture));
 			Light light = go.GetComponent<Light>();
 			if (null != light) sb.Append(" intensity " + light.intensity.ToString(CultureInfo.InvariantCulture) + " mask " + light.cullingMask);
 			TextMesh tm = go.GetComponent<TextMesh>();
