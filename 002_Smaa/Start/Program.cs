@@ -45,6 +45,7 @@ public static class Program
 		Engine.RegisterScene(0, "menu", MenuScene.Build);
 		Engine.RegisterScene(1, "world", WorldScene.Build);
 		Engine.RegisterScene(-1, "classic", ClassicScene.Build);
+		Engine.RegisterScene(-1, "sandbox", SandboxScene.Build);
 		for (int i = 0; i < WorldScene.c_trackDistances.Length; i++)
 		{
 			int level = i;

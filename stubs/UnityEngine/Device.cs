@@ -133,7 +133,12 @@ namespace UnityEngine
 			StringBuilder sb = new StringBuilder("[find] " + go.name + " active " + go.activeInHierarchy + " position " + t.position + " rotation " + t.eulerAngles + " scale " + t.localScale + " components");
 			foreach (Component c in go.m_components) if (!(c is Transform)) sb.Append(" " + c.GetType().Name);
 			MeshFilter mf = go.GetComponent<MeshFilter>();
-			if (null != mf && null != mf.sharedMesh) sb.Append(" vertices " + mf.sharedMesh.vertexCount);
+			if (null != mf && null != mf.sharedMesh)
+			{
+				float extent = 0f;
+				foreach (Vector3 v in mf.sharedMesh.vertices) extent = Mathf.Max(extent, v.magnitude);
+				sb.Append(" mesh " + mf.sharedMesh.name + " vertices " + mf.sharedMesh.vertexCount + " extent " + extent.ToString("0.000", CultureInfo.InvariantCulture));
+			}
 			Renderer r = go.GetComponent<Renderer>();
 			if (null != r && null != r.sharedMaterial) sb.Append(" material " + MaterialText(r.sharedMaterial));
 			Skybox sky = go.GetComponent<Skybox>();
