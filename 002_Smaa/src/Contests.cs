@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -26,7 +27,7 @@ public class Contests : MonoBehaviour
 
 		if (string.IsNullOrEmpty(www.error))
 		{
-			System.Collections.Generic.List<Contest> keywordContests = new System.Collections.Generic.List<Contest>();
+			List<Contest> keywordContests = new List<Contest>();
 			foreach (string line in www.text.Split('\n'))
 			{
 				if (string.Empty == line.Trim())

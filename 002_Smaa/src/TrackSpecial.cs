@@ -1,5 +1,3 @@
-using UnityEngine;
-
 /// <summary>
 /// A special object along the track, such as a station, tunnel or bridge, placed at a trip
 /// distance.

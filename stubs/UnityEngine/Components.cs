@@ -25,9 +25,7 @@ namespace UnityEngine
 			m_offsets = new Dictionary<string, Vector2>(a_source.m_offsets);
 		}
 		public void SetFloat(string a_prop, float a_value) { m_floats[a_prop] = a_value; }
-		public float GetFloat(string a_prop) { float v; return m_floats.TryGetValue(a_prop, out v) ? v : 0f; }
 		public void SetTextureOffset(string a_prop, Vector2 a_offset) { m_offsets[a_prop] = a_offset; }
-		public Vector2 GetTextureOffset(string a_prop) { Vector2 v; return m_offsets.TryGetValue(a_prop, out v) ? v : Vector2.zero; }
 	}
 
 	public class Mesh : Object
@@ -46,7 +44,6 @@ namespace UnityEngine
 	public class MeshFilter : Component
 	{
 		public Mesh sharedMesh;
-		public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
 	}
 
 	public class Renderer : Component

@@ -18,7 +18,7 @@ namespace UnityEngine
 		public static string dataPath = AppContext.BaseDirectory;
 		public static bool quitRequested;
 
-		internal class SceneData { public string m_name; public int m_index; public bool m_loaded = true; }
+		internal class SceneData { public string m_name; public bool m_loaded = true; }
 		internal class InvokeEntry { public MonoBehaviour m_owner; public string m_method; public float m_time; }
 		class SceneEntry { public int m_index; public string m_name; public Action m_build; }
 
@@ -43,7 +43,7 @@ namespace UnityEngine
 			s_objects.Clear(); s_behaviours.Clear(); s_toDestroy.Clear(); s_invokes.Clear(); s_coroutines.Clear();
 			s_registry.Clear(); s_loadedScenes.Clear(); s_pendingLoads.Clear();
 			s_activeScene = s_buildingScene = null; s_suspend = 0; s_time = s_fixedAccum = 0;
-			Time.time = Time.deltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.time = Time.deltaTime = 0; Time.timeScale = 1;
 			isEditor = isWebPlayer = quitRequested = false; dataPath = AppContext.BaseDirectory;
 			Input.Reset(); PlayerPrefs.DeleteAll(); GUI.Reset(); Debug.s_lines.Clear(); Debug.s_lastLines.Clear();
 			RenderSettings.ambientLight = Color.black; RenderSettings.fog = false; RenderSettings.fogDensity = 0;
@@ -104,7 +104,7 @@ namespace UnityEngine
 
 		static SceneData Build(SceneEntry a_entry)
 		{
-			SceneData sd = new SceneData { m_name = a_entry.m_name, m_index = a_entry.m_index };
+			SceneData sd = new SceneData { m_name = a_entry.m_name };
 			s_loadedScenes.Add(sd);
 			SceneData outer = s_buildingScene;
 			s_buildingScene = sd;
@@ -252,7 +252,6 @@ namespace UnityEngine
 		// ---- the player loop ----
 		public static void Frame()
 		{
-			Time.frameCount++;
 			float dt = c_frameTime * Time.timeScale;
 			s_time += dt;
 			Time.time = (float)s_time;
@@ -444,7 +443,6 @@ namespace UnityEngine.SceneManagement
 		internal Engine.SceneData m_data;
 		internal Scene(Engine.SceneData a_data) { m_data = a_data; }
 		public string name { get { return null == m_data ? null : m_data.m_name; } }
-		public int buildIndex { get { return null == m_data ? -1 : m_data.m_index; } }
 		public bool isLoaded { get { return null != m_data && m_data.m_loaded; } }
 		public bool IsValid() { return null != m_data; }
 	}

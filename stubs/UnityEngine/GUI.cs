@@ -24,7 +24,7 @@ namespace UnityEngine
 
 		internal static void Reset() { s_items.Clear(); s_lastItems.Clear(); s_button = s_text = s_slide = null; matrix = Matrix4x4.identity; }
 		internal static void BeginFrame() { s_items = new List<string>(); matrix = Matrix4x4.identity; }
-		internal static void EndFrame() { if (s_items.Count > 0 || s_lastItems.Count > 0) s_lastItems = s_items; s_button = null; }
+		internal static void EndFrame() { s_lastItems = s_items; s_button = null; }
 		internal static void Record(string a_item) { s_items.Add(a_item); }
 
 		public static void DrawTexture(Rect a_rect, Texture a_tex)

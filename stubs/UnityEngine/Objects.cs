@@ -50,7 +50,6 @@ namespace UnityEngine
 		internal Engine.SceneData m_scene;
 		internal bool m_activeSelf = true;
 		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string a_name)
@@ -65,7 +64,6 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy { get { return m_activeSelf && (null == transform.m_parent || transform.m_parent.gameObject.activeInHierarchy); } }
-		public UnityEngine.SceneManagement.Scene scene { get { return new UnityEngine.SceneManagement.Scene(m_scene); } }
 
 		public void SetActive(bool a_value)
 		{
@@ -120,8 +118,6 @@ namespace UnityEngine
 		{
 			foreach (Component c in m_components.ToArray()) if (c is MonoBehaviour && !c.m_destroyed) Engine.Call(c, a_method, a_value);
 		}
-
-		public static GameObject Find(string a_name) { return Engine.FindActive(a_name); }
 	}
 
 	public class Component : Object
@@ -171,7 +167,7 @@ namespace UnityEngine
 		internal object m_waitFor;
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		internal Transform m_parent;
 		internal readonly List<Transform> m_children = new List<Transform>();
@@ -189,7 +185,7 @@ namespace UnityEngine
 			get { return null == m_parent ? localRotation : m_parent.rotation * localRotation; }
 			set { localRotation = null == m_parent ? value : Quaternion.Inverse(m_parent.rotation) * value; }
 		}
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+		public Vector3 eulerAngles { get { return rotation.eulerAngles; } }
 		public Vector3 lossyScale { get { return null == m_parent ? localScale : Vector3.Scale(m_parent.lossyScale, localScale); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
@@ -238,7 +234,6 @@ namespace UnityEngine
 			return cur;
 		}
 		public Transform FindChild(string a_name) { return Find(a_name); }
-		public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]

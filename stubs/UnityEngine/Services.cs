@@ -14,7 +14,6 @@ namespace UnityEngine
 		public static float smoothDeltaTime { get; internal set; }
 		public static float fixedDeltaTime { get { return Engine.c_frameTime; } }
 		public static float timeScale { get; set; } = 1f;
-		public static int frameCount { get; internal set; }
 	}
 
 	public enum KeyCode
@@ -48,11 +47,9 @@ namespace UnityEngine
 		}
 
 		public static bool GetKey(KeyCode a_key) { return s_held.Contains(a_key); }
-		public static bool GetKey(string a_name) { return GetKey(ParseKey(a_name)); }
 		public static bool GetKeyDown(KeyCode a_key) { return s_down.Contains(a_key); }
 		public static bool GetKeyDown(string a_name) { return GetKeyDown(ParseKey(a_name)); }
 		public static bool GetMouseButton(int a_button) { return 0 == a_button && s_mouseHeld; }
-		public static bool GetMouseButtonDown(int a_button) { return 0 == a_button && s_mouseDown; }
 
 		public static float GetAxis(string a_axis)
 		{
@@ -116,7 +113,6 @@ namespace UnityEngine
 	{
 		static Dictionary<string, object> s_prefs = new Dictionary<string, object>();
 		public static void DeleteAll() { s_prefs.Clear(); }
-		public static bool HasKey(string a_key) { return s_prefs.ContainsKey(a_key); }
 		public static void SetInt(string a_key, int a_value) { s_prefs[a_key] = a_value; }
 		public static void SetFloat(string a_key, float a_value) { s_prefs[a_key] = a_value; }
 		public static void SetString(string a_key, string a_value) { s_prefs[a_key] = a_value; }
@@ -161,7 +157,6 @@ namespace UnityEngine
 
 		public WWW(string a_url) { m_task = s_client.GetStringAsync(a_url); }
 
-		public bool isDone { get { return m_task.IsCompleted; } }
 		public string text { get { Wait(); return m_text; } }
 		public string error { get { Wait(); return m_error; } }
 
