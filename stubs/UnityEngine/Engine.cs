@@ -117,14 +117,24 @@ namespace UnityEngine
 
 		static void Activate(List<GameObject> a_gos)
 		{
-			foreach (GameObject go in a_gos)
-				if (!go.m_destroyed && go.activeInHierarchy)
-					foreach (Component c in go.m_components.ToArray())
-						if (c is Behaviour && !((Behaviour)c).m_awoken) { ((Behaviour)c).m_awoken = true; Call(c, "Awake", null); }
-			foreach (GameObject go in a_gos)
-				if (!go.m_destroyed && go.activeInHierarchy)
-					foreach (Component c in go.m_components.ToArray())
-						if (c is Behaviour && ((Behaviour)c).m_enabled && !c.m_destroyed && !((Behaviour)c).m_enabledCalled) { ((Behaviour)c).m_enabledCalled = true; Call(c, "OnEnable", null); }
+			List<Behaviour> behaviours = new List<Behaviour>();
+			foreach (GameObject go in a_gos) if (!go.m_destroyed) behaviours.AddRange(go.GetComponents<Behaviour>());
+			Refresh(behaviours);
+		}
+
+		/// <summary>
+		/// Awake for each behaviour that is active in the hierarchy for the first time, then OnEnable or
+		/// OnDisable for each whose active-and-enabled state differs from the last call.
+		/// </summary>
+		static void Refresh(IList<Behaviour> a_behaviours)
+		{
+			foreach (Behaviour b in a_behaviours)
+				if (!b.m_destroyed && b.gameObject.activeInHierarchy && !b.m_awoken) { b.m_awoken = true; Call(b, "Awake", null); }
+			foreach (Behaviour b in a_behaviours)
+			{
+				bool now = b.isActiveAndEnabled;
+				if (!b.m_destroyed && now != b.m_enabledCalled) { b.m_enabledCalled = now; Call(b, now ? "OnEnable" : "OnDisable", null); }
+			}
 		}
 
 		internal static void SetScene(GameObject a_go, SceneData a_scene)
@@ -142,25 +152,9 @@ namespace UnityEngine
 			if (Live(a_c.gameObject) && a_c.gameObject.activeInHierarchy) Activate(new List<GameObject> { a_c.gameObject });
 		}
 
-		internal static List<Behaviour> ActiveBehaviours(GameObject a_go)
+		internal static void NotifyActivation(GameObject a_go)
 		{
-			List<Behaviour> result = new List<Behaviour>();
-			foreach (Behaviour b in a_go.GetComponentsInChildren<Behaviour>(true)) if (b.isActiveAndEnabled) result.Add(b);
-			return result;
-		}
-
-		internal static void NotifyActivation(GameObject a_go, List<Behaviour> a_before)
-		{
-			if (!Live(a_go)) return;
-			Behaviour[] all = a_go.GetComponentsInChildren<Behaviour>(true);
-			foreach (Behaviour b in all)
-				if (b.gameObject.activeInHierarchy && !b.m_awoken) { b.m_awoken = true; Call(b, "Awake", null); }
-			foreach (Behaviour b in all)
-			{
-				bool was = a_before.Contains(b), now = b.isActiveAndEnabled;
-				if (now && !was) { b.m_enabledCalled = true; Call(b, "OnEnable", null); }
-				else if (was && !now) { b.m_enabledCalled = false; Call(b, "OnDisable", null); }
-			}
+			if (Live(a_go)) Refresh(a_go.GetComponentsInChildren<Behaviour>(true));
 		}
 
 		public static GameObject FindActive(string a_name)
@@ -341,7 +335,7 @@ namespace UnityEngine
 		static void KillComponent(Component a_c)
 		{
 			if (a_c.m_destroyed) return;
-			if (a_c is Behaviour && ((Behaviour)a_c).isActiveAndEnabled && Live(a_c.gameObject)) Call(a_c, "OnDisable", null);
+			if (a_c is Behaviour && ((Behaviour)a_c).m_enabledCalled) Call(a_c, "OnDisable", null);
 			a_c.m_destroyed = true;
 			if (!(a_c is Transform)) a_c.gameObject.m_components.Remove(a_c);
 			if (a_c is Behaviour) s_behaviours.Remove((Behaviour)a_c);

@@ -68,9 +68,8 @@ namespace UnityEngine
 		public void SetActive(bool a_value)
 		{
 			if (a_value == m_activeSelf) return;
-			List<Behaviour> before = Engine.ActiveBehaviours(this);
 			m_activeSelf = a_value;
-			Engine.NotifyActivation(this, before);
+			Engine.NotifyActivation(this);
 		}
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -146,9 +145,8 @@ namespace UnityEngine
 			set
 			{
 				if (value == m_enabled) return;
-				List<Behaviour> before = Engine.ActiveBehaviours(gameObject);
 				m_enabled = value;
-				Engine.NotifyActivation(gameObject, before);
+				Engine.NotifyActivation(gameObject);
 			}
 		}
 		public bool isActiveAndEnabled { get { return m_enabled && !m_destroyed && m_gameObject.activeInHierarchy; } }
@@ -206,7 +204,6 @@ namespace UnityEngine
 		{
 			Vector3 pos = position;
 			Quaternion rot = rotation;
-			List<Behaviour> before = Engine.ActiveBehaviours(gameObject);
 			if (null != m_parent) m_parent.m_children.Remove(this);
 			m_parent = a_parent;
 			if (null != a_parent)
@@ -216,7 +213,7 @@ namespace UnityEngine
 			}
 			position = pos;
 			rotation = rot;
-			Engine.NotifyActivation(gameObject, before);
+			Engine.NotifyActivation(gameObject);
 		}
 
 		public int childCount { get { return m_children.Count; } }
