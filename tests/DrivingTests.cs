@@ -3,8 +3,9 @@ using Xunit;
 
 /// <summary>
 /// Drives track 1 with the regional train (RB): 3000 m, one stop at 1500 m (stop zone 1550 to
-/// 1623 m), a distant signal (Vr) at 1300 m, a 60 km/h limit from 1950 to 2250 m, a main signal
-/// showing the substitute signal at 2400 m, a distant signal at 2600 m and the end signal at 3000 m.
+/// 1623 m), a distant signal (Vr) at 1300 m, the stop's exit signal at 1650 m (state 2, the
+/// substitute signal once the doors close), a 60 km/h limit from 1950 to 2250 m, a distant signal
+/// at 2600 m and the end signal at 3000 m.
 /// </summary>
 public class DrivingTests
 {
@@ -55,37 +56,47 @@ public class DrivingTests
 	}
 
 	[Fact]
-	public void MissedVigilanceStopsTheTrainFreiReleasesItAndSpeedingStopsItAgain()
+	public void MissedVigilanceStopsTheTrainFreiReleasesItThenTheSubstituteSignalWithoutBefehlAndSpeedingStopItAgain()
 	{
 		string output = Drive(s_start, s_fullThrottle40s, s_coastAndBrakeAtTheStation, new[] { "wait 20", "screen", "click btn_pzbFrei", "wait 0.5", "screen" },
-			s_doors, s_releaseBrakeFullThrottle, new[] { "wait 40", "screen" });
+			s_doors, s_releaseBrakeFullThrottle, new[] { "wait 15", "find Train", "screen", "wait 10", "click btn_pzbFrei", "wait 0.5" },
+			s_releaseBrakeFullThrottle, new[] { "wait 30", "screen" });
 		string[] screens = Screens(output);
 		Assert.Contains("txt_hint: Please press the \"Frei\" button to release the forced brake.", screens[1]);
 		Assert.Contains("txt_hint: Please push the door release button", screens[2]);
+		Assert.Contains("[find] Train active True position (0.50, 1.20, 1655.", output);
 		Assert.Contains("txt_hint: You have caused an automatic train stop.", screens[3]);
+		Assert.Contains("txt_hint: You have caused an automatic train stop.", screens[4]);
 	}
 
 	[Fact]
-	public void StopAtTheStationOpenAndCloseDoorsThenFinishWithScoresUnlockAndHighscore()
+	public void StopAtTheStationOpenAndCloseDoorsPassTheExitSignalWithBefehlThenFinishWithScoresUnlockAndHighscore()
 	{
-		string output = Drive(s_start, s_fullThrottle40s, s_coastAndBrakeAtTheStation, s_wachsamAndStop, new[] { "find sig_Hp_1650/hp0" }, s_doors, new[] { "find sig_Hp_1650/hp1" },
-			s_releaseBrakeFullThrottle, new[] { "wait 19", "press btn_drive 0.07", "wait 0.1", "release", "wait 40",
-			"press btn_brake 0.203", "wait 3", "press btn_brake 0.26", "wait 0.1", "release", "wait 4",
-			"press btn_pzbBefehl", "wait 6", "release", "wait 15.5", "click btn_pzbWachsam", "wait 32.5",
-			"press btn_brake 0.07", "wait 0.1", "release", "wait 15", "screen",
+		string output = Drive(s_start, s_fullThrottle40s, s_coastAndBrakeAtTheStation, s_wachsamAndStop,
+			new[] { "find sig_Hp_1650/hp2/flare_red_l", "find sig_Hp_1650/hp2/flare_green" }, s_doors,
+			new[] { "find sig_Hp_1650/hp3/flare_red_l", "find sig_Hp_1650/hp2/flare_red_l" },
+			s_releaseBrakeFullThrottle, new[] { "wait 10.8", "find gfx_befehl_1", "screen", "press btn_pzbBefehl", "wait 4", "release",
+			"press btn_drive 0.07", "wait 0.1", "release", "wait 60", "press btn_drive 0.26", "wait 0.1", "release", "wait 15",
+			"press btn_drive 0.07", "wait 0.1", "release", "wait 6", "click btn_pzbWachsam", "wait 10.5",
+			"press btn_brake 0.07", "wait 0.1", "release", "wait 14", "screen",
 			"type input_email alice@mail.example", "click btn_contestEmail", "wait 0.5", "screen",
 			"click btn_highscoresRestart", "wait 0.5", "click btn_hsTrain_2", "wait 0.4", "click btn_hsLevel_1", "wait 0.4", "screen",
 			"click btn_home", "wait 0.4", "click btn_options", "wait 0.4", "find pic_lock_2" });
 		string[] screens = Screens(output);
 		Assert.Contains("[find] Train active True position (0.50, 1.20, 1561.76)", output);
-		Assert.Contains("[find] hp0 active True position (4.00, 0.00, 1650.00)", output);
-		Assert.Contains("[audio] Soundbox: door_open\n[audio] Soundbox: door_close\n[find] hp1 active True position (4.00, 0.00, 1650.00)", output);
-		Assert.Contains("txt_title: Track passed!", screens[2]);
-		Assert.Contains("txt_gameWinScores: 8,113 of 10,000\\n0 of 10,000\\n8,113 of 20,000", screens[2]);
-		Assert.Contains("txt_contestEmail: You lead the Spring Cup!", screens[2]);
-		Assert.Contains("txt_contestEmailThanks: Done!", screens[3]);
-		Assert.Contains("txt_hsNames: 1.  Alice\\n\ntxt_hsScores: 8,113", screens[4]);
+		Assert.Contains("[find] flare_red_l active True position (4.00, 0.00, 1650.00)", output);
+		Assert.Contains("[find] flare_green active False", output);
+		Assert.Contains("[audio] Soundbox: door_close\n[find] flare_red_l active True position (4.00, 0.00, 1650.00) rotation (0.00, 0.00, 0.00) scale (7.30, 7.30, 7.30) components\n[find] flare_red_l active False", output);
+		Assert.Contains("[find] gfx_befehl_1 active True", output);
+		Assert.Contains("txt_hint: Keep the \"Befehl\" button pressed", screens[2]);
+		Assert.Contains("txt_title: Track passed!", screens[3]);
+		Assert.Contains("txt_gameWinScores: 4,283 of 10,000\\n0 of 10,000\\n4,283 of 20,000", screens[3]);
+		Assert.Contains("txt_contestEmail: You lead the Spring Cup!", screens[3]);
+		Assert.Contains("txt_contestEmailThanks: Done!", screens[4]);
+		Assert.Contains("txt_hsNames: 1.  Alice\\n\ntxt_hsScores: 4,283", screens[5]);
 		Assert.Contains("[find] pic_lock_2 active False", output);
+		string audio = string.Join("\n", output.Split('\n').Where(l => l.StartsWith("[audio] Announcer")));
+		Assert.EndsWith("Announcer: Dorfen_en\n[audio] Announcer: next_station_end_en\n[audio] Announcer: final_station_start_en\n[audio] Announcer: Bergheim_en\n[audio] Announcer: final_station_end_en", audio);
 	}
 
 	[Fact]

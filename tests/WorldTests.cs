@@ -38,7 +38,7 @@ public class WorldTests
 		string output = Run(6, true, "find Main Camera", "find Sun", "find rain", "find Storm",
 			"press btn_drive 0.26", "wait 0.1", "release", "wait 27.3", "find splash(Clone)", "wait 0.06", "find Sun", "wait 0.06", "find Sun",
 			"wait 0.06", "find Sun", "wait 0.06", "find Sun", "wait 24.5", "find rain", "find Storm", "wait 6", "find rain");
-		Assert.Contains("components Camera Skybox GUI3dMaster skybox sky_rain", output);
+		Assert.Contains("[find] Main Camera active True position (0.00, 2.70, 0.00) rotation (0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components Camera Skybox skybox sky_rain", output);
 		Assert.Contains("[find] Sun active True position (0.00, 0.00, 0.00) rotation (0.00, 0.00, 0.00) scale (1.00, 1.00, 1.00) components Light intensity 0.8 mask -1", output);
 		Assert.Contains("[audio] rain: rain", output);
 		Assert.Contains("mask 16777215", output);
@@ -86,17 +86,19 @@ public class WorldTests
 	}
 
 	[Fact]
-	public void SignalLightsShowTheirStateCrossingsFlashFlaresScaleAndPShowsTheFrameRate()
+	public void SignalLightsShowTheirStateCrossingsFlashFlaresShrinkAsTheTrainNearsAndPShowsTheFrameRate()
 	{
-		string output = Run(1, false, "find flare_green", "find flare_red_l", "find hp0", "find bue0",
+		string output = Run(1, false, "find sig_Hp_50/hp1/flare_green", "find sig_Hp_50/hp0/flare_red_l", "find sig_Vr_1300/vr0/flare_yellow0", "find bue0",
 			"press btn_drive 0.26", "wait 0.1", "release", "wait 45", "find bue1", "wait 0.5", "find bue1",
-			"key p", "wait 3.1", "screen");
+			"wait 12", "find Main Camera", "find sig_Vr_1300/vr0/flare_yellow0", "key p", "wait 3.1", "screen");
 		Assert.Contains("[find] flare_green active True position (4.00, 0.00, 50.00) rotation (0.00, 0.00, 0.00) scale (5.01, 5.01, 5.01)", output);
-		Assert.Contains("[find] flare_red_l active True position (4.00, 0.00, 1650.00) rotation (0.00, 0.00, 0.00) scale (8.00, 8.00, 8.00)", output);
-		Assert.Contains("[find] hp0 active True position (4.00, 0.00, 1650.00)", output);
+		Assert.Contains("[find] flare_red_l active False position (4.00, 0.00, 50.00)", output);
+		Assert.Contains("[find] flare_yellow0 active True position (4.00, 0.00, 1300.00) rotation (0.00, 0.00, 0.00) scale (8.00, 8.00, 8.00)", output);
 		Assert.Contains("[find] bue0 active True position (4.00, 0.00, 800.00)", output);
 		string[] bue = output.Split('\n').Where(l => l.StartsWith("[find] bue1")).ToArray();
 		Assert.NotEqual(bue[0].Contains("active True"), bue[1].Contains("active True"));
+		Assert.Contains("[find] Main Camera active True position (0.50, 2.70, 1226.40)", output);
+		Assert.Contains("[find] flare_yellow0 active True position (4.00, 0.00, 1300.00) rotation (0.00, 0.00, 0.00) scale (6.42, 6.42, 6.42)", output);
 		Assert.Contains("fps: 50", output);
 	}
 }

@@ -55,14 +55,14 @@ public static class LevelScenes
 				signals.Add(Signal(root, eSignal.Vr, stop - 200f, 0));
 				stationNames.Add(c_stationNames[(a_level + k) % c_stationNames.Length]);
 				specials.Add(Special(root, "s_bhf_" + stationNames[k - 1], stop, 0));
-				signals.Add(Signal(root, eSignal.Hp, stop + 150f, 0));
+				// the first stop's exit signal shows the substitute signal once the doors close:
+				// passed only with the Befehl button
+				signals.Add(Signal(root, eSignal.Hp, stop + 150f, 1 == k ? 2 : 0));
 				if (1 == k)
 				{
 					specials.Add(Special(root, "s_bhf_pass", stop + 450f, 1));
 					signals.Add(Signal(root, eSignal.Lf6, stop + 300f, 6));
 					signals.Add(Signal(root, eSignal.Lf7, stop + 600f, 6));
-					// a main signal showing the substitute signal: passed only with the Befehl button
-					signals.Add(Signal(root, eSignal.Hp, stop + 900f, 3));
 				}
 			}
 			signals.Add(Signal(root, eSignal.Vr, length - 400f, 0));
@@ -103,8 +103,8 @@ public static class LevelScenes
 	}
 
 	/// <summary>
-	/// A signal beside the track with one light state child per state, in alphabetical order; Hp and
-	/// Vr signals also carry their flares.
+	/// A signal beside the track with one light state child per state, in alphabetical order; each Hp
+	/// state and the Vr warning state carry their flares.
 	/// </summary>
 	static TrackSignal Signal(Transform a_root, eSignal a_type, float a_position, int a_state)
 	{
@@ -121,19 +121,21 @@ public static class LevelScenes
 		}
 		signal.m_lightStates = new GameObject[states];
 		for (int i = 0; i < states; i++)
-			signal.m_lightStates[i] = Kit.Go(a_type.ToString().ToLower() + i, go.transform, 0f, 0f, i == a_state);
-		if (eSignal.Hp == a_type)
 		{
-			go.AddComponent<HpSignal>().m_hpState = a_state;
-			Kit.Go("flare_green", go.transform);
-			Kit.Go("flare_red_l", go.transform);
-			Kit.Go("flare_red_r", go.transform);
-		}
-		else if (eSignal.Vr == a_type)
-		{
-			go.AddComponent<VrSignal>();
-			Kit.Go("flare_yellow0", go.transform);
-			Kit.Go("flare_yellow1", go.transform);
+			GameObject light = signal.m_lightStates[i] = Kit.Go(a_type.ToString().ToLower() + i, go.transform, 0f, 0f, i == a_state);
+			if (eSignal.Hp == a_type)
+			{
+				light.AddComponent<HpSignal>().m_hpState = 1 == i ? 1 : 0;
+				Kit.Go("flare_green", light.transform);
+				Kit.Go("flare_red_l", light.transform);
+				Kit.Go("flare_red_r", light.transform);
+			}
+			else if (eSignal.Vr == a_type && 0 == i)
+			{
+				light.AddComponent<VrSignal>();
+				Kit.Go("flare_yellow0", light.transform);
+				Kit.Go("flare_yellow1", light.transform);
+			}
 		}
 		return signal;
 	}

@@ -8,8 +8,7 @@ public static class MenuScene
 {
 	public static void Build()
 	{
-		GameObject cam = Kit.Go("Main Camera", null, 0f, 1.5f);
-		cam.tag = "MainCamera";
+		GameObject cam = Kit.Go("GuiCamera", null, 0f, 1.5f);
 		cam.AddComponent<Camera>();
 		cam.AddComponent<Skybox>().material = Art.Mat("sky_day");
 		cam.AddComponent<GUI3dMaster>();

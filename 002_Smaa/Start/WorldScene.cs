@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene 1, the world: LevelManager, sun, storm, the player's train, the cockpit, hints, smiley,
+/// Scene 1, the world: LevelManager, sun, storm, the player's train with the driver's camera, the cockpit, hints, smiley,
 /// tutorial, route box and station announcements.
 /// </summary>
 public static class WorldScene
@@ -85,6 +85,10 @@ public static class WorldScene
 		tc.m_doorCloseSound = Art.Clip("door_close");
 		tc.m_trainHeadlights = Kit.Go("headlights", train.transform, 0f, 0f, false);
 		tc.m_trainHeadlightsShine = Kit.Go("headlights_shine", train.transform, 0f, 0f, false);
+		GameObject cam = Kit.Go("Main Camera", train.transform, 0f, 1.5f);
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.AddComponent<Skybox>().material = Art.Mat("sky_day");
 
 		GameObject splash = Engine.MakePrefab(Kit.Go("splash"));
 		splash.AddComponent<TimedDestroy>().m_destroyAfter = 0.3f;

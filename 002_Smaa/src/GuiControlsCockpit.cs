@@ -99,6 +99,8 @@ public class GuiControlsCockpit : MonoBehaviour
             pos.x += RatioUnitsPerX;
             m_gfxRouteBox[ i ].transform.position = pos;
         }
+
+        Global.tripTime = 0;
     }
 
     // Update is called once per frame
