@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>
@@ -22,6 +24,13 @@ public class DrivingTests
 	};
 	static readonly string[] s_wachsamAndStop = { "click btn_pzbWachsam", "wait 20", "find Train", "screen" };
 	static readonly string[] s_doors = { "click btn_doors", "wait 10.5", "click btn_doors", "wait 0.5" };
+	static readonly string[] s_befehlAndOnToTheEnd =
+	{
+		"press btn_pzbBefehl", "wait 4", "release",
+		"press btn_drive 0.07", "wait 0.1", "release", "wait 60", "press btn_drive 0.26", "wait 0.1", "release", "wait 15",
+		"press btn_drive 0.07", "wait 0.1", "release", "wait 6", "click btn_pzbWachsam", "wait 10.5",
+		"press btn_brake 0.07", "wait 0.1", "release", "wait 14"
+	};
 	static readonly string[] s_releaseBrakeFullThrottle = { "press btn_brake 0.26", "wait 0.1", "release", "press btn_drive 0.26", "wait 0.1", "release" };
 
 	static string Drive(params string[][] a_parts) { return Game.Run("", a_parts.SelectMany(p => p).ToArray()); }
@@ -75,10 +84,7 @@ public class DrivingTests
 		string output = Drive(s_start, s_fullThrottle40s, s_coastAndBrakeAtTheStation, s_wachsamAndStop,
 			new[] { "find sig_Hp_1650/hp2/flare_red_l", "find sig_Hp_1650/hp2/flare_green" }, s_doors,
 			new[] { "find sig_Hp_1650/hp3/flare_red_l", "find sig_Hp_1650/hp2/flare_red_l" },
-			s_releaseBrakeFullThrottle, new[] { "wait 10.8", "find gfx_befehl_1", "screen", "press btn_pzbBefehl", "wait 4", "release",
-			"press btn_drive 0.07", "wait 0.1", "release", "wait 60", "press btn_drive 0.26", "wait 0.1", "release", "wait 15",
-			"press btn_drive 0.07", "wait 0.1", "release", "wait 6", "click btn_pzbWachsam", "wait 10.5",
-			"press btn_brake 0.07", "wait 0.1", "release", "wait 14", "screen",
+			s_releaseBrakeFullThrottle, new[] { "wait 10.8", "find gfx_befehl_1", "screen" }, s_befehlAndOnToTheEnd, new[] { "screen",
 			"type input_email alice@mail.example", "click btn_contestEmail", "wait 0.5", "screen",
 			"click btn_highscoresRestart", "wait 0.5", "click btn_hsTrain_2", "wait 0.4", "click btn_hsLevel_1", "wait 0.4", "screen",
 			"click btn_home", "wait 0.4", "click btn_options", "wait 0.4", "find pic_lock_2" });
@@ -97,6 +103,28 @@ public class DrivingTests
 		Assert.Contains("[find] pic_lock_2 active False", output);
 		string audio = string.Join("\n", output.Split('\n').Where(l => l.StartsWith("[audio] Announcer")));
 		Assert.EndsWith("Announcer: Dorfen_en\n[audio] Announcer: next_station_end_en\n[audio] Announcer: final_station_start_en\n[audio] Announcer: Bergheim_en\n[audio] Announcer: final_station_end_en", audio);
+	}
+
+	[Fact]
+	public void NameTransferCodeUnlocksStatisticsAndHighscoresAreKeptBetweenStarts()
+	{
+		string config = Directory.CreateTempSubdirectory("config").FullName;
+		string first = Game.Run(config, "", null, new[] { s_start, s_fullThrottle40s, s_coastAndBrakeAtTheStation, s_wachsamAndStop, s_doors,
+			s_releaseBrakeFullThrottle, new[] { "wait 10.8" }, s_befehlAndOnToTheEnd,
+			new[] { "click btn_highscoresRestart", "wait 0.5", "click btn_home", "wait 0.4", "click btn_profile", "wait 0.4", "screen" } }.SelectMany(p => p).ToArray());
+		string second = Game.Run(config, "", null, new[] { "wait 0.5", "click btn_profile", "wait 0.4", "screen",
+			"click btn_statistics", "wait 0.4", "screen", "click btn_home", "wait 0.4", "click btn_home", "wait 0.4",
+			"click btn_highscores", "wait 0.4", "click btn_hsTrain_2", "wait 0.4", "click btn_hsLevel_1", "wait 0.4", "screen",
+			"click btn_home", "wait 0.4", "click btn_options", "wait 0.4", "find pic_lock_2" });
+		Directory.Delete(config, true);
+		string code = Regex.Match(Game.LastScreen(first), "txt_transferCode: [0-9]{8}").Value;
+		Assert.NotEmpty(code);
+		string[] screens = Screens(second);
+		Assert.Contains("txt_title: Profile: Alice", screens[1]);
+		Assert.Contains(code, screens[1]);
+		Assert.Contains("txt_stat_0: 2\ntxt_stat_1: 1\ntxt_stat_2: 6\ntxt_stat_3: 0:03", screens[2]);
+		Assert.Contains("txt_hsNames: 1.  Alice\\n\ntxt_hsScores: 4,283", screens[3]);
+		Assert.Contains("[find] pic_lock_2 active False", second);
 	}
 
 	[Fact]

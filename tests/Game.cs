@@ -9,14 +9,18 @@ using System.Net.Http;
 /// </summary>
 static class Game
 {
-	public static string Run(string a_args, params string[] a_commands) { return Run(a_args, null, a_commands); }
+	public static string Run(string a_args, params string[] a_commands) { return Run(null, a_args, null, a_commands); }
+
+	public static string Run(string a_args, Func<string, string> a_server, params string[] a_commands) { return Run(null, a_args, a_server, a_commands); }
 
 	/// <summary>
-	/// a_server is called with the server stand-in's address before the commands are sent; what it
-	/// returns replaces $1 in the commands.
+	/// a_config is the run's XDG_CONFIG_HOME, where the prefs and the server's data are kept; null
+	/// gives the run a fresh, empty one. a_server is called with the server stand-in's address before
+	/// the commands are sent; what it returns replaces $1 in the commands.
 	/// </summary>
-	public static string Run(string a_args, Func<string, string> a_server, params string[] a_commands)
+	public static string Run(string a_config, string a_args, Func<string, string> a_server, string[] a_commands)
 	{
+		string config = a_config ?? Directory.CreateTempSubdirectory("config").FullName;
 		ProcessStartInfo psi = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "002_Smaa.dll") + " " + a_args)
 		{
 			RedirectStandardInput = true,
@@ -24,16 +28,24 @@ static class Game
 			UseShellExecute = false,
 			WorkingDirectory = Path.GetTempPath()
 		};
-		using (Process p = Process.Start(psi))
+		psi.Environment["XDG_CONFIG_HOME"] = config;
+		try
 		{
-			string first = p.StandardOutput.ReadLine();
-			string value = null == a_server ? string.Empty : a_server(first.Substring("[server] ".Length));
-			p.StandardInput.WriteLine(string.Join("\n", a_commands).Replace("$1", value));
-			p.StandardInput.WriteLine("quit");
-			p.StandardInput.Close();
-			string output = p.StandardOutput.ReadToEnd();
-			p.WaitForExit(60000);
-			return first + "\n" + output;
+			using (Process p = Process.Start(psi))
+			{
+				string first = p.StandardOutput.ReadLine();
+				string value = null == a_server ? string.Empty : a_server(first.Substring("[server] ".Length));
+				p.StandardInput.WriteLine(string.Join("\n", a_commands).Replace("$1", value));
+				p.StandardInput.WriteLine("quit");
+				p.StandardInput.Close();
+				string output = p.StandardOutput.ReadToEnd();
+				p.WaitForExit(60000);
+				return first + "\n" + output;
+			}
+		}
+		finally
+		{
+			if (null == a_config) Directory.Delete(config, true);
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 
 /// <summary>
@@ -21,7 +22,10 @@ public static class Program
 				scene = arg;
 		}
 
-		GameServer.Server server = new GameServer.Server().Start();
+		// PlayerPrefs and the server's data are kept between starts in the user's config folder
+		string config = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData, Environment.SpecialFolderOption.DoNotVerify);
+		PlayerPrefs.Open(Path.Combine(config, "002_Smaa", "prefs"));
+		GameServer.Server server = new GameServer.Server().Start(Path.Combine(config, "GameServer", "data.json"));
 		Global.webPath = server.Url + "/verwaltung";
 		if (Engine.isWebPlayer)
 			Engine.dataPath = Global.webPath;

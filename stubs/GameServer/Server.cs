@@ -1,5 +1,5 @@
-// Plain stand-in of the game's web server: account.php, highscore.php and contest.php answered from
-// memory on 127.0.0.1, for one run.
+// Plain stand-in of the game's web server: account.php, highscore.php and contest.php answered on
+// 127.0.0.1; accounts and highscore entries kept in a data file between starts.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json;
 using System.Threading;
 
 namespace GameServer
@@ -16,6 +17,8 @@ namespace GameServer
 	{
 		public class Account { public string Name, Code, Stats = string.Empty; }
 		public class Entry { public int Id; public string Name, Table, ContestId, Email; public double Score, ScoreKg; }
+		/// <summary>What the data file holds.</summary>
+		public class Data { public List<Account> Accounts; public List<Entry> Entries; }
 
 		readonly HttpListener m_listener = new HttpListener();
 		readonly object m_lock = new object();
@@ -23,10 +26,22 @@ namespace GameServer
 		public readonly List<Account> Accounts = new List<Account>();
 		public readonly List<Entry> Entries = new List<Entry>();
 		public string Url { get; private set; }
+		string m_dataFile;
+		static readonly JsonSerializerOptions s_json = new JsonSerializerOptions { IncludeFields = true };
 
-		/// <summary>Starts on a free loopback port; Url is then the address to call.</summary>
-		public Server Start()
+		/// <summary>
+		/// Starts on a free loopback port; Url is then the address to call. The accounts and entries
+		/// kept in a_dataFile are loaded and every change is written back; null keeps them in memory.
+		/// </summary>
+		public Server Start(string a_dataFile = null)
 		{
+			m_dataFile = a_dataFile;
+			if (null != a_dataFile && File.Exists(a_dataFile))
+			{
+				Data kept = JsonSerializer.Deserialize<Data>(File.ReadAllText(a_dataFile), s_json);
+				Accounts.AddRange(kept.Accounts);
+				Entries.AddRange(kept.Entries);
+			}
 			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
 			probe.Start();
 			int port = ((IPEndPoint)probe.LocalEndpoint).Port;
@@ -39,6 +54,13 @@ namespace GameServer
 		}
 
 		public void Stop() { m_listener.Close(); }
+
+		void Save()
+		{
+			if (null == m_dataFile) return;
+			Directory.CreateDirectory(Path.GetDirectoryName(m_dataFile));
+			File.WriteAllText(m_dataFile, JsonSerializer.Serialize(new Data { Accounts = Accounts, Entries = Entries }, s_json));
+		}
 
 		void Serve()
 		{
@@ -80,10 +102,12 @@ namespace GameServer
 				if (null != account) return "REGISTER_FAILED";
 				account = new Account { Name = a_name, Code = m_random.Next(10000000, 99999999).ToString() };
 				Accounts.Add(account);
+				Save();
 				return account.Code;
 			}
 			if (null == account || account.Code != a_code) return "LOGIN_FAILED";
 			if (null != a_stats) account.Stats = a_stats;
+			Save();
 			return "OK";
 		}
 
@@ -95,12 +119,14 @@ namespace GameServer
 			{
 				Entry entry = Entries.FirstOrDefault(e => e.Id.ToString() == a_q["id"]);
 				if (null != entry) entry.Email = a_q["email"];
+				Save();
 				return "OK";
 			}
 			if (null != a_q["score"])
 			{
 				Entry entry = new Entry { Id = Entries.Count + 1, Name = a_q["name"], Table = table, ContestId = contestId, Score = Number(a_q["score"]), ScoreKg = Number(a_q["scorekg"]) };
 				Entries.Add(entry);
+				Save();
 				return null != contestId ? "please collect email " + entry.Id : "OK";
 			}
 			StringBuilder sb = new StringBuilder();

@@ -45,7 +45,7 @@ namespace UnityEngine
 			s_activeScene = s_buildingScene = null; s_suspend = 0; s_time = s_fixedAccum = 0;
 			Time.time = Time.deltaTime = 0; Time.timeScale = 1;
 			isEditor = isWebPlayer = quitRequested = false; dataPath = AppContext.BaseDirectory;
-			Input.Reset(); PlayerPrefs.DeleteAll(); GUI.Reset(); Debug.s_lines.Clear(); Debug.s_lastLines.Clear();
+			Input.Reset(); PlayerPrefs.Open(null); GUI.Reset(); Debug.s_lines.Clear(); Debug.s_lastLines.Clear();
 			RenderSettings.ambientLight = Color.black; RenderSettings.fog = false; RenderSettings.fogDensity = 0;
 			Physics.s_inside.Clear();
 		}

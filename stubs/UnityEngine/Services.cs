@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Http;
+using System.Xml.Linq;
 
 namespace UnityEngine
 {
@@ -109,13 +110,42 @@ namespace UnityEngine
 		internal static void EndFrame() { s_lastLines = s_lines; s_lines = new List<string>(); }
 	}
 
+	/// <summary>
+	/// Kept in one file between starts, as Unity keeps them in the user's config folder on Linux, and
+	/// written back after every change; without a file (Open(null)) only in memory.
+	/// </summary>
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, object> s_prefs = new Dictionary<string, object>();
-		public static void DeleteAll() { s_prefs.Clear(); }
-		public static void SetInt(string a_key, int a_value) { s_prefs[a_key] = a_value; }
-		public static void SetFloat(string a_key, float a_value) { s_prefs[a_key] = a_value; }
-		public static void SetString(string a_key, string a_value) { s_prefs[a_key] = a_value; }
+		static string s_file;
+
+		/// <summary>Starts from the prefs kept in a_file (none yet: empty); null: empty, in memory only.</summary>
+		public static void Open(string a_file)
+		{
+			s_prefs.Clear();
+			s_file = a_file;
+			if (null == a_file || !File.Exists(a_file)) return;
+			foreach (XElement pref in XElement.Load(a_file).Elements("pref"))
+			{
+				string type = (string)pref.Attribute("type"), name = (string)pref.Attribute("name");
+				s_prefs[name] = "int" == type ? (object)(int)pref : "float" == type ? (object)(float)pref : pref.Value;
+			}
+		}
+
+		static void Set(string a_key, object a_value)
+		{
+			s_prefs[a_key] = a_value;
+			if (null == s_file) return;
+			XElement prefs = new XElement("unity_prefs");
+			foreach (KeyValuePair<string, object> p in s_prefs)
+				prefs.Add(new XElement("pref", new XAttribute("name", p.Key), new XAttribute("type", p.Value is int ? "int" : p.Value is float ? "float" : "string"), p.Value));
+			Directory.CreateDirectory(Path.GetDirectoryName(s_file));
+			prefs.Save(s_file);
+		}
+
+		public static void SetInt(string a_key, int a_value) { Set(a_key, a_value); }
+		public static void SetFloat(string a_key, float a_value) { Set(a_key, a_value); }
+		public static void SetString(string a_key, string a_value) { Set(a_key, a_value); }
 		public static int GetInt(string a_key, int a_default = 0) { object v; return s_prefs.TryGetValue(a_key, out v) && v is int ? (int)v : a_default; }
 		public static float GetFloat(string a_key, float a_default = 0f) { object v; return s_prefs.TryGetValue(a_key, out v) && v is float ? (float)v : a_default; }
 		public static string GetString(string a_key, string a_default = "") { object v; return s_prefs.TryGetValue(a_key, out v) && v is string ? (string)v : a_default; }
