@@ -3,12 +3,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The classic scene, run as the web player. Several of its texts are missing from LNG, so their
-/// buttons carry LNG's "not found" marker as label.
+/// The classic scene, run as the web player.
 /// </summary>
 public class ClassicTests
 {
-	const string c_options = "button !!Key = MENU_BT_OPTIONS not found!!";
+	const string c_options = "button Optionen";
 
 	static string[] Screens(string a_output) { return a_output.Split("== screen"); }
 
@@ -17,25 +16,26 @@ public class ClassicTests
 	{
 		string output = Game.Run("classic --web", "wait 0.2", "text Bert", "button Ok", "wait 0.1", "screen",
 			"key c", "wait 0.1", "screen", "button Zurück", "wait 0.1",
-			c_options, "wait 0.1", "screen", "button Zugauswahl", "wait 0.1", "button !!Key = MENU_BT_TRAIN_RB not found!!", "wait 0.1", "screen",
+			c_options, "wait 0.1", "screen", "button Zugauswahl", "wait 0.1", "button RB", "wait 0.1", "screen",
 			"button Zurück", "wait 0.1", "button Wetter", "wait 0.1", "slide 0.5", "wait 0.1", "screen", "find Main Camera",
-			"button Zurück", "wait 0.1", "button !!Key = MENU_BT_TIPPS not found!!", "wait 0.1", "screen",
-			"button Zurück", "wait 0.1", "button !!Key = MENU_BT_LONG_DESCRIPTION not found!!", "wait 0.1", "screen",
-			"button Zurück", "wait 0.1", "button !!Key = MENU_BT_ENERGYCOMPARE not found!!", "wait 0.1", "screen",
+			"button Zurück", "wait 0.1", "button Tipps", "wait 0.1", "screen",
+			"button Zurück", "wait 0.1", "button Ausführliche Beschreibung", "wait 0.1", "screen",
+			"button Zurück", "wait 0.1", "button Energievergleich", "wait 0.1", "screen",
 			"button Zurück", "wait 0.1", "send MainMenuGUI SetLanguage en", "wait 0.1", "screen");
 		string[] screens = Screens(output);
-		Assert.Contains("gui window \"!!Key = MENU_BT_MAINMENU not found!!\"\ngui   button [Starte Spiel]", screens[1]);
+		Assert.Contains("gui window \"Hauptmenü\"\ngui   button [Starte Spiel]", screens[1]);
 		Assert.Contains("gui window \"Credits\"", screens[2]);
 		Assert.Contains("gui   button [Zugauswahl]\ngui   button [Wetter]", screens[3]);
-		Assert.Contains("gui   button [!!Key = MENU_BT_ENERGYCOMPARE not found!!]", screens[3]);
-		Assert.Contains("gui   button [[ !!Key = MENU_BT_TRAIN_RB not found!! ]]", screens[4]);
+		Assert.Contains("gui   button [Energievergleich]", screens[3]);
+		Assert.Contains("gui   button [[ RB ]]", screens[4]);
 		Assert.Contains("fog 0.010", screens[5]);
 		Assert.Contains("skybox sky_blend _Blend=0.71", output);
 		Assert.Contains("gui   label Regen\ngui   slider 0.50", screens[5]);
-		Assert.Contains("gui window \"!!Key = MENU_BT_TIPPS not found!!\"\ngui   label So fahren Sie Energie sparend:", screens[6]);
-		Assert.Contains("gui window \"!!Key = MENU_BT_LONG_DESCRIPTION not found!!\"", screens[7]);
+		Assert.Contains("gui window \"Tipps\"\ngui   label So fahren Sie Energie sparend:", screens[6]);
+		Assert.Contains("gui window \"Ausführliche Beschreibung\"", screens[7]);
 		Assert.Contains("gui   texture energy_compare", screens[8]);
-		Assert.DoesNotContain("MENU_BT_ENERGYCOMPARE", screens[9]);
+		Assert.Contains("gui window \"Options\"", screens[9]);
+		Assert.DoesNotContain("Energy Comparison", screens[9]);
 	}
 
 	[Fact]
@@ -47,11 +47,20 @@ public class ClassicTests
 			return Game.Get(url + "/highscore.php?score=12.25&scorekg=7.23&name=Udo&train=2");
 		},
 			"wait 0.2", "button Ok", "wait 0.1", "button Highscore", "wait 0.2", "screen",
-			"button !!Key = MENU_BT_TRAIN_RB not found!!", "wait 0.2", "screen");
+			"button RB", "wait 0.2", "screen");
 		string[] screens = Screens(output);
 		Assert.Contains("gui   label 1. \ngui   label Ute\ngui   label 44.5\ngui   label 26.26", screens[1]);
 		Assert.Contains("gui   label Udo\ngui   label 12.25\ngui   label 7.23", screens[2]);
 		Assert.Contains("gui   label 100 kWh", screens[2]);
+	}
+
+	[Fact]
+	public void TheStandaloneBuildShowsAnEmptyHighscoreTableWhenItsAddressCannotBeAsked()
+	{
+		string output = Game.Run("classic", "wait 0.2", "button Highscore", "wait 0.2", "screen");
+		Assert.DoesNotContain("[exception]", output);
+		Assert.Contains("gui window \"Highscore\"", output);
+		Assert.Contains("gui   label 1. \ngui   label \n", output);
 	}
 
 	[Fact]
@@ -152,5 +161,28 @@ public class ClassicTests
 		Stage.Run("wait 10");
 		Assert.True(Global.automaticTrainStop);
 		server.Stop();
+	}
+
+	[Fact]
+	public void EveryWindowShowsItsTextsInGermanAndEnglish()
+	{
+		foreach (string lng in new[] { "de", "en" })
+		{
+			GameServer.Server server = new GameServer.Server().Start();
+			StringWriter output = Classic(server);
+			Stage.Run("send MainMenuGUI SetLanguage " + lng, "wait 0.1", "screen", "text Bert", "button Ok", "wait 0.1", "screen",
+				"button " + LNG.Get("MENU_BT_OPTIONS"), "wait 0.1");
+			foreach (string window in new[] { "MENU_BT_TRAINSELECT", "MENU_BT_WEATHER", "MENU_BT_TIPPS", "MENU_BT_LONG_DESCRIPTION", "MENU_BT_ENERGYCOMPARE" })
+				Stage.Run("button " + LNG.Get(window), "wait 0.1", "screen", "button " + LNG.Get("MENU_BT_BACK"), "wait 0.1");
+			Stage.Run("button " + LNG.Get("MENU_BT_BACK"), "wait 0.1", "button " + LNG.Get("MENU_BT_HIGHSCORE"), "wait 0.2", "screen",
+				"button " + LNG.Get("MENU_BT_BACK"), "wait 0.1", "button " + LNG.Get("MENU_BT_STARTGAME"), "wait 1", "key escape", "wait 0.1", "screen", "key escape");
+			// the classic scene holds no train, so the test ends the trip as the train would
+			Global.gameStatus = Global.eGameStatus.FINISH;
+			Stage.Run("wait 0.2", "screen");
+			string text = output.ToString();
+			Assert.DoesNotContain("not found", text);
+			Assert.Contains("de" == lng ? "gui   label Sie haben 250 kWh und 147.5 kg CO₂ im Vergleich zu einer\\nnicht effizienten Fahrt eingespart." : "gui   label You saved 250 kWh and 147.5 kg CO₂ in comparison to\\na non efficient trip.", text);
+			server.Stop();
+		}
 	}
 }

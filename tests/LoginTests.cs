@@ -7,19 +7,29 @@ public class LoginTests
 	[Fact]
 	public void NewNameRegistersTakenNameIsRefusedEmptyNameDoesNothing()
 	{
-		string output = Game.Run("",
+		string output = Game.Run("", url => Game.Get(url + "/account.php?name=Alice"),
 			"wait 0.2", "click btn_login", "wait 0.4", "screen",
-			"type input_loginName Alice", "click btn_login", "wait 0.4",
-			"click btn_profile", "wait 0.4", "screen",
-			"click btn_transferCode", "wait 0.4", "click btn_home", "wait 0.4",
 			"type input_loginName Alice", "click btn_login", "wait 0.4", "screen",
+			"type input_loginName Bob", "click btn_login", "wait 0.4",
+			"click btn_profile", "wait 0.4", "screen",
 			"click btn_lngDe", "wait 0.5", "screen");
 		string[] screens = output.Split("== screen");
 		Assert.Contains("txt_title: Please enter your name", screens[1]);
-		Assert.Contains("txt_title: Profile: Alice", screens[2]);
-		Assert.Matches("txt_transferCode: [0-9]{8}", screens[2]);
-		Assert.Contains("txt_loginCaption: <color=\"red\">Name already in use!</color>", screens[3]);
+		Assert.Contains("txt_loginCaption: <color=\"red\">Name already in use!</color>", screens[2]);
+		Assert.Contains("txt_title: Profile: Bob", screens[3]);
+		Assert.Matches("txt_transferCode: [0-9]{8}", screens[3]);
+		Assert.DoesNotContain("btn_transferCode", screens[3]);
 		Assert.Contains("txt_title: Hauptmenü", screens[4]);
+	}
+
+	[Fact]
+	public void ContestRulesOpenFromTheLoginWindowAndHomeLeadsBackToIt()
+	{
+		string output = Game.Run("", "wait 0.2", "click btn_contestReadMore", "wait 0.4", "screen", "click btn_home", "wait 0.4", "screen", "find input_loginName");
+		string[] screens = output.Split("== screen");
+		Assert.Contains("txt_title: Competition Rules", screens[1]);
+		Assert.Contains("txt_title: Please enter your name", screens[2]);
+		Assert.Contains("[find] input_loginName active True", output);
 	}
 
 	[Fact]

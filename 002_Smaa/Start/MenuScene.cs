@@ -51,6 +51,7 @@ public static class MenuScene
 		Transform login = (m.m_loginGui = Window("gui_login", main, null)).transform;
 		m.m_txtLoginCaption = Kit.Lng("txt_loginCaption", login, "LOGIN_NAME").GetComponent<TextMesh>();
 		m.m_btnTransferCode = Kit.Btn("btn_transferCode", login);
+		m.m_btnContestReadMore = Kit.Btn("btn_contestReadMore", login);
 		Kit.Btn(m.m_btnPrivacyPolicyName, login);
 		Transform transfer = (m.m_loginTransferCodeGui = Window("gui_loginTransferCode", main, null)).transform;
 		m.m_txtLoginTransferCaption = Kit.Lng("txt_transferCaption", transfer, "GUI_TRANSFER_CODE_EXPLAIN").GetComponent<TextMesh>();
@@ -134,7 +135,6 @@ public static class MenuScene
 		m.m_txtTransferCode = Kit.Txt("txt_transferCode", profile);
 		m.m_btnAchievements = Kit.Btn("btn_achievements", profile);
 		m.m_btnStatistics = Kit.Btn("btn_statistics", profile);
-		Kit.Btn("btn_transferCode", profile);
 
 		Transform achievementsWindow = (m.m_achievementsGui = Window("gui_achievements", main, null)).transform;
 		AchievementsGui achievements = Kit.Go("AchievementsGui", root).AddComponent<AchievementsGui>();
@@ -169,7 +169,6 @@ public static class MenuScene
 		m.m_btnContestHighscores = Kit.Btn("btn_contestHighscores", contest);
 		m.m_btnContestWebLink = Kit.Link("btn_contestWebLink", contest, "http://gamestudio.example/contest").gameObject;
 		m.m_btnContestWebLink.SetActive(false);
-		m.m_btnContestReadMore = Kit.Btn("btn_contestReadMore", contest);
 		m.m_picContest = new GameObject[] { Kit.Go("pic_contest_0", contest), Kit.Go("pic_contest_1", contest, 0f, 0f, false) };
 
 		m.m_contestEmailGui = Kit.Go("gui_contestEmail", main, 0f, 0f, false);

@@ -215,8 +215,22 @@ public class LNG {
 			LanguageText.Add("MENU_BT_BACK", "Zurück");
 			LanguageText.Add("MENU_BT_PLAYAGAIN", "Nochmal spielen");
 			LanguageText.Add("MENU_BT_RESTART", "Spiel neustarten");
+			LanguageText.Add("MENU_BT_MAINMENU", "Hauptmenü");
+			LanguageText.Add("MENU_BT_LOGIN", "Login");
+			LanguageText.Add("MENU_BT_OPTIONS", "Optionen");
+			LanguageText.Add("MENU_BT_TIPPS", "Tipps");
+			LanguageText.Add("MENU_BT_DESCRIPTION", "Beschreibung");
+			LanguageText.Add("MENU_BT_LONG_DESCRIPTION", "Ausführliche Beschreibung");
+			LanguageText.Add("MENU_BT_ENERGYCOMPARE", "Energievergleich");
+			LanguageText.Add("MENU_BT_YOURSCORE", "Ihr Ergebnis");
+			LanguageText.Add("MENU_BT_TRAIN_ICE", "ICE");
+			LanguageText.Add("MENU_BT_TRAIN_IC", "IC");
+			LanguageText.Add("MENU_BT_TRAIN_RE", "RE");
+			LanguageText.Add("MENU_BT_TRAIN_RB", "RB");
 			LanguageText.Add("GUI_TITLE_9", "Pause");
 			LanguageText.Add("PAUSE_DESC", "Wollen Sie die Zugfahrt fortsetzen?\nDann drücken Sie auf den Pfeil.");
+			LanguageText.Add("MENU_PAUSE", "Pause");
+			LanguageText.Add("MENU_PAUSE_DESC", "Wollen Sie die Zugfahrt fortsetzen?\nDann drücken Sie Escape.");
 			// Shown as one button label. The grey tag only colours the separator between the two
 			// words.
 			LanguageText.Add("GUI_IMPRINT", "Impressum <color=\"grey\">|</color> Datenschutz");
@@ -324,6 +338,10 @@ public class LNG {
 			// values in a column beside them, line for line.
 			LanguageText.Add("MENU_WIN_NEW2", "Energiepunkte:\nZeitpunkte:\nHighscore:");
 			LanguageText.Add("MENU_WIN_NEXTLEVEL", "Sie haben sich für das nächste Level qualifiziert.");
+			// MENU_WIN1, the saved kWh, MENU_WIN2, the saved kg CO₂ and MENU_WIN3 make one sentence.
+			LanguageText.Add("MENU_WIN1", "Sie haben ");
+			LanguageText.Add("MENU_WIN2", " kWh und ");
+			LanguageText.Add("MENU_WIN3", " kg CO₂ im Vergleich zu einer\nnicht effizienten Fahrt eingespart.");
 			LanguageText.Add("MENU_FAIL_TOOLATE", "Sie waren leider zu spät.");
 			// This text is placed into a URL, so spaces are written as %20 and '#' as %23. An
 			// unencoded '#' would start a URL fragment and cut off the hashtag. {1} is still
@@ -341,6 +359,7 @@ public class LNG {
 			// rule itself is applied elsewhere.
 			LanguageText.Add("MENU_LONG_DESCRIPTION_2", "Züge:\nWählen Sie zwischen den Zuggattungen ICE, IC, RB und RE.\n\nAuswertung:\nAm Ende der Fahrt wird Ihnen Ihre Energieeinsparung im Vergleich zu einer ineffizienten Zugfahrt in Kilowattstunden angezeigt. Für jede Fahrt erhalten Sie außerdem Energie- und Zeitpunkte. So sehen Sie auf einen Blick, wie Sie im Vergleich zur bestmöglichen Zugfahrt in diesem Level stehen. Im Highscore können Sie sich mit anderen Spielern vergleichen. Wenn Sie zu spät am Bahnhof ankommen, werden Zeitpunkte abgezogen. Zeitabzüge können durch Energiepunkte ausgeglichen werden. Liegt der Highscore unter Null, werden Sie nicht für das nächste Level freigeschaltet.");
 			LanguageText.Add("MENU_LONG_DESCRIPTION_3", "Errungenschaften und Statistik:\nWährend Ihrer Fahrten sammeln Sie automatisch Errungenschaften, wenn Sie z.B. alle Züge gefahren sind oder insgesamt 1.000 Kilometer Strecke zurückgelegt haben.\n\nProfil und Statistik:\nMittels eines Transfercodes lässt sich das eigene Spielerprofil (inklusive der erzielten Errungenschaften und Highscores) zur Nutzung der App auf verschiedene Endgeräte übertragen. Eine individuelle Statistik wertet die letzten 10 Zugfahrten grafisch aus.");
+			LanguageText.Add("MENU_LONG_DESCRIPTION", LanguageText["MENU_LONG_DESCRIPTION_0"]);
 			LanguageText.Add("MENU_CONTROLS", "Zugkrafthebel nach oben: Zug beschleunigt\n\nBremshebel nach unten: Zug bremst");
 			LanguageText.Add("MENU_ZUGSICHERUNG", "Achten Sie auf die Hinweise während der Fahrt, um die Schalter im Führerstand (Befehl, Frei, Wachsam) zu bedienen.");
 			// The break after "Browserdaten" is manual line wrapping for the warning panel.
@@ -348,6 +367,11 @@ public class LNG {
 			LanguageText.Add("MENU_OF", "von");
 			LanguageText.Add("MENU_HINT", "Hinweis");
 			LanguageText.Add("MENU_HINT_HEAD", "So fahren Sie Energie sparend:");
+			LanguageText.Add("MENU_HINT1", "Fahren Sie möglichst zügig an, um den Zug so lange \nwie möglich rollen zu lassen.");
+			LanguageText.Add("MENU_HINT2", "Versuchen Sie die Geschwindigkeit kontinuierlich zu halten.");
+			LanguageText.Add("MENU_HINT3", "Nehmen Sie vor dem Scheitelpunkt am Berg die Zugkraft \nzurück, um den Zug bergab rollen zu lassen.");
+			LanguageText.Add("MENU_HINT5", "Nehmen Sie vor dem Halt die Zugkraft zurück, \num den Zug ins Ziel rollen zu lassen.");
+			LanguageText.Add("MENU_HINT6", "Wenn Sie die (elektrische) Bremse benutzen, speisen \nSie Strom in das Netz zurück.");
 			// Shown when the start-up host check fails. The two literals are joined into one
 			// sentence, so the trailing space before the second part matters.
 			LanguageText.Add("MENU_PIRATED",
@@ -580,8 +604,22 @@ public class LNG {
 				LanguageText.Add("MENU_BT_BACK", "Back");
 				LanguageText.Add("MENU_BT_PLAYAGAIN", "Play Again");
 				LanguageText.Add("MENU_BT_RESTART", "Restart Game");
+				LanguageText.Add("MENU_BT_MAINMENU", "Main Menu");
+				LanguageText.Add("MENU_BT_LOGIN", "Login");
+				LanguageText.Add("MENU_BT_OPTIONS", "Options");
+				LanguageText.Add("MENU_BT_TIPPS", "Tips");
+				LanguageText.Add("MENU_BT_DESCRIPTION", "Description");
+				LanguageText.Add("MENU_BT_LONG_DESCRIPTION", "Detailed Description");
+				LanguageText.Add("MENU_BT_ENERGYCOMPARE", "Energy Comparison");
+				LanguageText.Add("MENU_BT_YOURSCORE", "Your Score");
+				LanguageText.Add("MENU_BT_TRAIN_ICE", "ICE");
+				LanguageText.Add("MENU_BT_TRAIN_IC", "IC");
+				LanguageText.Add("MENU_BT_TRAIN_RE", "RE");
+				LanguageText.Add("MENU_BT_TRAIN_RB", "RB");
 				LanguageText.Add("GUI_TITLE_9", "Pause");
 				LanguageText.Add("PAUSE_DESC", "Do you want to continue?\nThen push the arrow.");
+				LanguageText.Add("MENU_PAUSE", "Pause");
+				LanguageText.Add("MENU_PAUSE_DESC", "Do you want to continue?\nThen press Escape.");
 				LanguageText.Add("GUI_IMPRINT", "Legal <color=\"grey\">and</color> Privacy Policy");
 				LanguageText.Add("GUI_PRIVACYPOLICY", "<color=\"blue\">Privacy Policy (external link)</color>");
 				LanguageText.Add("CONDITIONS_OF_PARTICIPATION", "<color=\"blue\">Conditions of Participation</color>");
@@ -673,6 +711,9 @@ public class LNG {
 				LanguageText.Add("MENU_WIN_NEW1", "You saved {1} kWh in comparison to\na non efficient trip.");
 				LanguageText.Add("MENU_WIN_NEW2", "Energy Score:\nTime Score:\nHighscore:");
 				LanguageText.Add("MENU_WIN_NEXTLEVEL", "You qualified for the next level.");
+				LanguageText.Add("MENU_WIN1", "You saved ");
+				LanguageText.Add("MENU_WIN2", " kWh and ");
+				LanguageText.Add("MENU_WIN3", " kg CO₂ in comparison to\na non efficient trip.");
 				LanguageText.Add("MENU_FAIL_TOOLATE", "You were too late.");
 				// Also goes into a URL. The '#' stays encoded as %23 so it is not read as a
 				// fragment marker, and {1} is filled by the caller.
@@ -685,6 +726,7 @@ public class LNG {
 				LanguageText.Add("MENU_LONG_DESCRIPTION_1", "Signals:\nA yellow pre-signal indicates an upcoming stop. You will be notified, when you have to push a specific button, to react to a signal. The track kilometers can be found on the white hectometer signs on the right of the track.\n\nTimetables and topography map:\nOn the fold-out timetable, you can see the arrival and departure times and stops along the ride as well as information on the speed limits. The topography map gives an overview of the route guidance and shows where mountain and valley rides are on the route. This allows for predictive braking and acceleration.");
 				LanguageText.Add("MENU_LONG_DESCRIPTION_2", "Level and scoring system:\nIn the end of your journey you will see how much energy you were able to save in comparison to an inefficient train ride. You will receive energy and time points for every successful ride. That way you can compare your performance to the best possible train ride on that line. You can also compare your score to other players' scores on the highscore tables. If you arrive too late, you will get negative points. Time deductions can be compensated by energy points. If the highscore is below zero, you will not enter the next level.");
 				LanguageText.Add("MENU_LONG_DESCRIPTION_3", "Player's profile and statistics:\nA transfer code helps to transfer the player's own profile (including achievements and highscores) and use the app on various mobile devices. An individual statistics evaluates your last 10 trips based on the energy and time points achieved in the game.\n\nAchievements:\nDuring your trips your will automatically collect achievements, like when you mastered all trains or when you drove more than 1,000 kilometers.");
+				LanguageText.Add("MENU_LONG_DESCRIPTION", LanguageText["MENU_LONG_DESCRIPTION_0"]);
 				// Names the levers by their German labels, because those are the words that appear
 				// on the in-game controls.
 				LanguageText.Add("MENU_CONTROLS", "\"Zugkraft\" lever up: train accelerates\n\n\"Bremse\" lever down: train brakes");
@@ -693,6 +735,11 @@ public class LNG {
 				LanguageText.Add("MENU_OF", "of");
 				LanguageText.Add("MENU_HINT", "Tip");
 				LanguageText.Add("MENU_HINT_HEAD", "How to be an energy-efficient driver: ");
+				LanguageText.Add("MENU_HINT1", "Please accelerate quickly to allow the train to coast \nas far as possible.");
+				LanguageText.Add("MENU_HINT2", "Try to keep your speed constant.");
+				LanguageText.Add("MENU_HINT3", "Reduce the traction power when driving uphill to allow \nthe train to coast downhill.");
+				LanguageText.Add("MENU_HINT5", "Reduce the traction power when approaching stations \nto allow the train to coast into its destination.");
+				LanguageText.Add("MENU_HINT6", "When using the (electric) brake, you regenerate energy \nand feed electricity back into the network.");
 				// The two literals join into one sentence. The trailing space in the first keeps
 				// the words apart.
 				LanguageText.Add("MENU_PIRATED",

@@ -185,7 +185,8 @@ namespace UnityEngine
 		readonly System.Threading.Tasks.Task<string> m_task;
 		string m_text = string.Empty, m_error;
 
-		public WWW(string a_url) { m_task = s_client.GetStringAsync(a_url); }
+		// an address that cannot be asked (a folder path, say) ends up in error, as in Unity
+		public WWW(string a_url) { m_task = System.Threading.Tasks.Task.Run(() => s_client.GetStringAsync(a_url)); }
 
 		public string text { get { Wait(); return m_text; } }
 		public string error { get { Wait(); return m_error; } }
