@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Scene 1, the world: LevelManager, sun, storm, the player's train with the driver's camera, the cockpit, hints, smiley,
-/// tutorial, route box and station announcements.
+/// Scene 1, the world: LevelManager, sun, storm, the player's train with the driver's camera, the
+/// cockpit, hints, smiley, tutorial, route box and station announcements.
 /// </summary>
 public static class WorldScene
 {

@@ -106,8 +106,11 @@ namespace GameServer
 				return account.Code;
 			}
 			if (null == account || account.Code != a_code) return "LOGIN_FAILED";
-			if (null != a_stats) account.Stats = a_stats;
-			Save();
+			if (null != a_stats)
+			{
+				account.Stats = a_stats;
+				Save();
+			}
 			return "OK";
 		}
 
@@ -118,8 +121,11 @@ namespace GameServer
 			if (null != a_q["email"])
 			{
 				Entry entry = Entries.FirstOrDefault(e => e.Id.ToString() == a_q["id"]);
-				if (null != entry) entry.Email = a_q["email"];
-				Save();
+				if (null != entry)
+				{
+					entry.Email = a_q["email"];
+					Save();
+				}
 				return "OK";
 			}
 			if (null != a_q["score"])
