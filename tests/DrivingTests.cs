@@ -128,6 +128,15 @@ public class DrivingTests
 	}
 
 	[Fact]
+	public void TimePlayedCountsEachTripOnce()
+	{
+		string[] failTrip = { "press btn_drive 0.26", "wait 0.1", "release", "wait 72" };
+		string output = Drive(s_start, failTrip, new[] { "click btn_retry", "wait 3" }, failTrip,
+			new[] { "click btn_restart", "wait 0.5", "click btn_profile", "wait 0.4", "click btn_statistics", "wait 0.4", "screen" });
+		Assert.Contains("txt_stat_3: 0:02", Game.LastScreen(output));
+	}
+
+	[Fact]
 	public void RunningThroughAStopFailsTheTrip()
 	{
 		string output = Drive(s_start, s_fullThrottle40s, new[] { "wait 40", "screen" });

@@ -1,4 +1,3 @@
-using System.Linq;
 using Xunit;
 
 public class ProfileTests
@@ -73,16 +72,5 @@ public class ProfileTests
 		Assert.DoesNotContain("txt_pwIncorrect", screens[3]);
 		Assert.Contains("txt_contest: Rail club contest on track 4.", screens[3]);
 		Assert.Contains("btn_pause", screens[4]);
-	}
-
-	[Fact]
-	public void TimePlayedCountsEachTripOnce()
-	{
-		string[] failTrip = { "press btn_drive 0.26", "wait 0.1", "release", "wait 72" };
-		string output = Game.Run("", new[] { "wait 0.2", "type input_loginName Jan", "click btn_login", "wait 0.4",
-			"click btn_options", "wait 0.4", "click btn_trainselect2", "wait 0.4", "click btn_lvl_1", "wait 2.5" }
-			.Concat(failTrip).Concat(new[] { "click btn_retry", "wait 3" }).Concat(failTrip)
-			.Concat(new[] { "click btn_restart", "wait 0.5", "click btn_profile", "wait 0.4", "click btn_statistics", "wait 0.4", "screen" }).ToArray());
-		Assert.Contains("txt_stat_3: 0:02", Game.LastScreen(output));
 	}
 }
