@@ -25,11 +25,16 @@ public class LoginTests
 	[Fact]
 	public void ContestRulesOpenFromTheLoginWindowAndHomeLeadsBackToIt()
 	{
-		string output = Game.Run("", "wait 0.2", "click btn_contestReadMore", "wait 0.4", "screen", "click btn_home", "wait 0.4", "screen", "find input_loginName");
+		string output = Game.Run("", "wait 0.2", "click btn_contestReadMore", "wait 0.4", "screen", "click btn_home", "wait 0.4", "screen", "find input_loginName",
+			"click btn_lngDe", "wait 0.4", "click btn_contestReadMore", "wait 0.4", "screen");
 		string[] screens = output.Split("== screen");
 		Assert.Contains("txt_title: Competition Rules", screens[1]);
+		Assert.Contains("txt_contestRulesReadMore: The competition is open to all natural persons", screens[1]);
 		Assert.Contains("txt_title: Please enter your name", screens[2]);
+		Assert.DoesNotContain("txt_contestRulesReadMore", screens[2]);
 		Assert.Contains("[find] input_loginName active True", output);
+		Assert.Contains("txt_title: Wettbewerb Regeln", screens[3]);
+		Assert.Contains("txt_contestRulesReadMore: Teilnahmeberechtigt sind alle natürlichen Personen", screens[3]);
 	}
 
 	[Fact]

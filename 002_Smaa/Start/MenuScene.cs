@@ -96,6 +96,7 @@ public static class MenuScene
 		Kit.Link("btn_linkStudio", imprint, "http://gamestudio.example");
 		Transform privacy = (m.m_privacyPolicyGui = Window("gui_privacyPolicy", main, "PRIVACY_POLICY")).transform;
 		Kit.Link("btn_linkPrivacy", privacy, "http://gamestudio.example/privacy_", true);
+		m.m_contestRulesReadMoreGui = Window("gui_contestRulesReadMore", main, "MENU_CONTEST_READMORE");
 		Transform pause = (m.m_pauseGui = Window("gui_pause", main, "PAUSE_DESC")).transform;
 		m.m_btnResume = Kit.Btn("btn_resume", pause);
 		m.m_btnRestart = Kit.Btn("btn_restart", pause);

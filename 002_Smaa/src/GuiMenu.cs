@@ -108,6 +108,7 @@ public class GuiMenu : MonoBehaviour
 	public GameObject m_profileGui = null;
 	public GameObject m_statisticsGui = null;
 	public GameObject m_privacyPolicyGui = null;
+	public GameObject m_contestRulesReadMoreGui = null;
 	public GameObject m_splashscreen = null;
 
 	public TextMesh m_statGraphMaxY = null;
@@ -475,6 +476,7 @@ public class GuiMenu : MonoBehaviour
 			m_splashscreen.SetActive(eActiveGuiWindow.loading == m_curGuiWindow);
 			m_statisticsGui.SetActive(eActiveGuiWindow.statistics == m_curGuiWindow);
 			m_privacyPolicyGui.SetActive(eActiveGuiWindow.privacyPolicy == m_curGuiWindow);
+			m_contestRulesReadMoreGui.SetActive(eActiveGuiWindow.contestRulesReadMore == m_curGuiWindow);
 			
 			m_profileGui.SetActive(eActiveGuiWindow.profile == m_curGuiWindow);
 			m_contestGui.SetActive(eActiveGuiWindow.contest == m_curGuiWindow);
