@@ -137,6 +137,11 @@ public class ClassicTests
 		Assert.Contains("material btn_state_2\n", text);
 		Assert.Contains("material btn_state_3\n", text);
 		Assert.EndsWith("material btn_state_0", text.TrimEnd());
+		// an automatic stop puts the lever back to the middle, zero input
+		Global.automaticTrainStop = true;
+		Stage.Run("wait 0.1", "find btn_lever");
+		Assert.Equal(0f, Object.FindObjectOfType<GuiControls>().GetLeverInput());
+		Assert.Contains("[find] btn_lever active True position (0.00, -4.91, 0.00)", output.ToString());
 		server.Stop();
 	}
 

@@ -116,8 +116,15 @@ public class DrivingTests
 			"click btn_statistics", "wait 0.4", "screen", "click btn_home", "wait 0.4", "click btn_home", "wait 0.4",
 			"click btn_highscores", "wait 0.4", "click btn_hsTrain_2", "wait 0.4", "click btn_hsLevel_1", "wait 0.4", "screen",
 			"click btn_home", "wait 0.4", "click btn_options", "wait 0.4", "find pic_lock_2" });
-		Directory.Delete(config, true);
+		// on a new device the transfer code brings the unlocks back from the server, though the tutorial was never played
 		string code = Regex.Match(Game.LastScreen(first), "txt_transferCode: [0-9]{8}").Value;
+		string device = Directory.CreateTempSubdirectory("config").FullName;
+		Directory.Move(Path.Combine(config, "GameServer"), Path.Combine(device, "GameServer"));
+		string transfer = Game.Run(device, "", null, new[] { "wait 0.2", "click btn_transferCode", "wait 0.4",
+			"type input_loginName " + code.Substring(code.Length - 8), "click btn_login", "wait 0.6", "click btn_options", "wait 0.4", "find pic_lock_2" });
+		Directory.Delete(config, true);
+		Directory.Delete(device, true);
+		Assert.Contains("[find] pic_lock_2 active False", transfer);
 		Assert.NotEmpty(code);
 		string[] screens = Screens(second);
 		Assert.Contains("txt_title: Profile: Alice", screens[1]);

@@ -31,7 +31,7 @@ public class SandboxTests
 	public void PlanetTerrainBumpsTheSphereKeepingItsVertexCount()
 	{
 		string output = Game.Run("sandbox", "wait 0.02", "find planet");
-		Assert.Contains("components MeshFilter PlanetTerrain mesh  vertices 221 extent 1.016", output);
+		Assert.Contains("components MeshFilter PlanetTerrain mesh  vertices 221 extent 1.048", output);
 	}
 
 	[Fact]

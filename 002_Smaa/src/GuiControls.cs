@@ -136,7 +136,7 @@ public class GuiControls : MonoBehaviour
         // position, which means zero input.
         if( Global.automaticTrainStop && Mathf.Abs(m_leverInput) > 0.01f )
         {
-            SetLever( 0f );
+            SetLever( 0.5f );
         }
 
         UpdateDoorBtn();

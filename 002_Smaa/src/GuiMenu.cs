@@ -1267,7 +1267,8 @@ public class GuiMenu : MonoBehaviour
 		int playLevel = 0;
 		while (play)
 		{
-			play = 0 < PlayerPrefs.GetInt(Global.levelPlayed + playLevel, 0);
+			// The tutorial (level 0) unlocks nothing, so it does not end the count of later levels.
+			play = 0 < PlayerPrefs.GetInt(Global.levelPlayed + playLevel, 0) || (0 == playLevel && 0 < PlayerPrefs.GetInt(Global.levelPlayed + 1, 0));
 			playLevel++;
 		}
 		stringOut += "_" + (playLevel - 1);

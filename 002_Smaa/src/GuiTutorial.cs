@@ -229,10 +229,10 @@ public class GuiTutorial : MonoBehaviour
 	bool Init()
 	{
 		// Returns true only when level 0 and the cockpit and hints objects were found; the lookup
-		// runs once, as soon as a LevelManager exists.
-		bool initDone = null != m_levelMan;
+		// repeats until they are.
+		bool initDone = null != m_levelMan && null != m_guiCockpit && null != m_guiHints;
 
-		if (null == m_levelMan)
+		if (!initDone)
 		{
 			m_levelMan = FindObjectOfType<LevelManager>();
 

@@ -717,7 +717,7 @@ public class LNG {
 				LanguageText.Add("MENU_FAIL_TOOLATE", "You were too late.");
 				// Also goes into a URL. The '#' stays encoded as %23 so it is not read as a
 				// fragment marker, and {1} is filled by the caller.
-				LanguageText.Add("TWITTER_HIGHSCORE_TWEET", "I just saved {1} kWh in one trip with the RailCo Train Simulator! %23ZalveRel");
+				LanguageText.Add("TWITTER_HIGHSCORE_TWEET", "I%20just%20saved%20{1}%20kWh%20in%20one%20trip%20with%20the%20RailCo%20Train%20Simulator!%20%23ZalveRel");
 			
 				LanguageText.Add("MENU_HIGHSCORE_CONTEST", "Done!\nYou successfully registered for our competition.");
 				LanguageText.Add("MENU_ENERGYEFFICIENTDRIVING", "The bottom left displays indicate your current energy consumption. You get tips about energy efficient driving while playing and in the menu.\n\nGood luck!");

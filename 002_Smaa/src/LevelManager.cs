@@ -20,6 +20,8 @@ public class LevelManager : MonoBehaviour
 	public float[] m_trackDistances;
 	public int[] m_trackStops;
 	Color m_startAmbientLight = Color.black;
+	float m_startLightIntensity = 1.0f;
+	int m_startCullingMask = -1;
 	int m_levelId = -1;
 	TrackTopology m_curTopology = null;
 	private const float c_iceKwhMultip = 57.06f;
@@ -32,6 +34,12 @@ public class LevelManager : MonoBehaviour
 	public void Start()
 	{
 		m_startAmbientLight = RenderSettings.ambientLight;
+		// The classic menu keeps a LevelManager without a light, only for the reference values.
+		if (null != m_dirLight)
+		{
+			m_startLightIntensity = m_dirLight.intensity;
+			m_startCullingMask = m_dirLight.cullingMask;
+		}
 	}
 
 	void Update()
@@ -117,7 +125,10 @@ public class LevelManager : MonoBehaviour
 					m_dirLight.intensity = 0.8f;
 				}
 				else
+				{
 					m_skybox.material = m_skyboxesDay[m_levelId % m_skyboxesDay.Length];
+					m_dirLight.intensity = m_startLightIntensity;
+				}
 			}
 
 			// change wayside objects
@@ -146,6 +157,8 @@ public class LevelManager : MonoBehaviour
 			// turn of weather particle systems if necessary
 			if (isNight)
 				m_dirLight.cullingMask = 1 << 12;
+			else
+				m_dirLight.cullingMask = m_startCullingMask;
 
 			m_stormSim.SetActive(isRaining);
 		}

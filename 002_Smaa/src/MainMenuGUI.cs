@@ -254,7 +254,7 @@ public class MainMenuGUI : MonoBehaviour
                 break;
             case eActiveGuiWindow.credits:
                 {
-                    m_diagramWindow = GUILayout.Window(1, m_smallWindow, CreditsGUI, LNG.Get("MENU_CREDITS"));
+                    m_smallWindow = GUILayout.Window(1, m_smallWindow, CreditsGUI, LNG.Get("MENU_CREDITS"));
                 }
                 break;
             case eActiveGuiWindow.highscore:

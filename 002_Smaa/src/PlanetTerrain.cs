@@ -40,11 +40,11 @@ public class PlanetTerrain : MonoBehaviour
 				// The radius is re-rolled for every vertex, which makes the bump edges ragged.
 				float a = farDist * Random.Range( m_minRndInfluenceDistPercent, m_maxRndInfluenceDistPercent );
 				mag = ( vertices[ pseudoRandomSeed ] - vertices[ vn ] ).sqrMagnitude;
-				if( mag < a*a )
+				if( 0 < mag && mag < a*a )
 				{
-					// The centre vertex has mag 0 and stays put here. Displacement grows to the
-					// full randomFactor at radius a.
-					vertices[ vn ] = vertices[ vn ] * ( 1.0f + Mathf.Sqrt( mag ) / a * randomFactor );
+					// The centre vertex has mag 0 and was moved above. Displacement falls from the
+					// full randomFactor at the centre to zero at radius a.
+					vertices[ vn ] = vertices[ vn ] * ( 1.0f + ( 1.0f - Mathf.Sqrt( mag ) / a ) * randomFactor );
 				}
 			}
 		}

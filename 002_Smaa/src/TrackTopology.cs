@@ -165,7 +165,11 @@ public class TrackTopology : MonoBehaviour
     private void HandleSignals()
     {
         // Signals are handled in array order, so m_signals must be sorted by position; only one
-        // signal is passed per frame.
+        // signal is passed per frame. Empty entries are skipped.
+        while (m_nextSignalIndex < m_signals.Length && null == m_signals[m_nextSignalIndex])
+        {
+            m_nextSignalIndex++;
+        }
         if (m_nextSignalIndex < m_signals.Length && null != m_signals[m_nextSignalIndex])
         {
             // Asks for the Befehl button within 40 m before a main signal in state 3 while the
@@ -195,11 +199,11 @@ public class TrackTopology : MonoBehaviour
                         break;
                     case eSignal.BueRautentafel:
                         // After 5 seconds the next crossing signal in the array is switched to
-                        // state 1; the search has no null check.
+                        // state 1.
                         m_switchBueTime = Time.time + c_secureCrossingDuration;
                         for (int i = m_nextSignalIndex + 1; i < m_signals.Length; i++)
                         {
-                            if (eSignal.Bue == m_signals[i].m_type)
+                            if (null != m_signals[i] && eSignal.Bue == m_signals[i].m_type)
                             {
                                 m_bueToSwitch = m_signals[i];
                                 break;
