@@ -25,8 +25,8 @@ public class FPSWalker : MonoBehaviour
 		if (this.grounded)
 		{
 			this.moveDirection = new Vector3(Input.GetAxis("Horizontal"), 0f, Input.GetAxis("Vertical"));
-			// Normalizing keeps diagonal input from being faster than straight input.
-			this.moveDirection = base.transform.TransformDirection(this.moveDirection.normalized);
+			// Clamping keeps diagonal input from being faster than straight input; smaller input walks slower.
+			this.moveDirection = base.transform.TransformDirection(Vector3.ClampMagnitude(this.moveDirection, 1f));
 			this.moveDirection *= this.speed;
 			if (Input.GetButton("Jump"))
 			{
