@@ -170,7 +170,7 @@ public class TrackTopology : MonoBehaviour
         {
             m_nextSignalIndex++;
         }
-        if (m_nextSignalIndex < m_signals.Length && null != m_signals[m_nextSignalIndex])
+        if (m_nextSignalIndex < m_signals.Length)
         {
             // Asks for the Befehl button within 40 m before a main signal in state 3 while the
             // train is still moving.
