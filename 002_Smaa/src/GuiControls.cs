@@ -159,7 +159,7 @@ public class GuiControls : MonoBehaviour
 
             case 3: // opening
                 m_btnDoorsHighlighted = true;
-                m_doorStateRenderer.sharedMaterial.SetTextureOffset( "_MainTex", new Vector2( 0, c_inputMax ) );
+                m_doorStateRenderer.sharedMaterial.SetTextureOffset( "_MainTex", new Vector2( 0, 0.25f ) );
                 break;
 
             default:
@@ -230,9 +230,8 @@ public class GuiControls : MonoBehaviour
                     m_highlightLeverBtn = false;
                     float inputY = Input.mousePosition.y / Screen.height;
                     // Maps the mouse height, as a fraction of the screen, from 0.08 to 0.25 onto 0
-                    // to 1. The divisor 0.17 equals c_inputMax - c_inputMin. For example, 0.165
-                    // gives 0.5.
-                    float input = Mathf.Clamp01( (inputY - c_inputMin) / 0.17f );
+                    // to 1. For example, 0.165 gives 0.5.
+                    float input = Mathf.Clamp01( (inputY - c_inputMin) / ( c_inputMax - c_inputMin ) );
                     SetLever( input );
                 }
                 else if( m_btnSifa.name == buttonName )
