@@ -343,7 +343,7 @@ public class TrainControl : MonoBehaviour
         float t_slopeManipulation = 0;
         Vector3 t_curVec = transform.position - m_lastPosition;
         // Slope is ignored until tripCounter exceeds 10.
-        if (Vector3.zero != t_curVec && Global.tripCounter > c_disembarkDuration)
+        if (Vector3.zero != t_curVec && Global.tripCounter > 10)
         {
             // Positive when going downhill. For example, 0.1 drop over 5 travelled adds 0.02 times
             // the multiplier.
@@ -353,7 +353,7 @@ public class TrainControl : MonoBehaviour
 
         // Traction and braking fade linearly to zero at 111 m/s. For example, they are halved at
         // 55.5 m/s.
-        float t_normCurSpeed = 1 - m_currentSpeed / (111 * 1.0f);
+        float t_normCurSpeed = 1 - m_currentSpeed / 111f;
         float t_deacc = deaccelerationValue * t_normCurSpeed;
         float t_acc = accelerationValue * t_normCurSpeed;
 
