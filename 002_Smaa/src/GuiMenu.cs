@@ -807,9 +807,9 @@ public class GuiMenu : MonoBehaviour
 	{
 		if (null != m_txtStats && 4 == m_txtStats.Length)
 		{
-			int secondsPlayed = (int)(PlayerPrefs.GetInt(Global.prefSecondsPlayed, 0) / 60.0f); // min
-			int hoursPlayed = (int)(secondsPlayed / 60.0f); // hrs
-			string minPlayed = (secondsPlayed % 60).ToString();
+			int minutesPlayed = (int)(PlayerPrefs.GetInt(Global.prefSecondsPlayed, 0) / 60.0f); // min
+			int hoursPlayed = (int)(minutesPlayed / 60.0f); // hrs
+			string minPlayed = (minutesPlayed % 60).ToString();
 			if (minPlayed.Length < 2)
 			{
 				minPlayed = "0" + minPlayed;

@@ -18,7 +18,7 @@ public class PlanetTerrain : MonoBehaviour
 		Vector3[] normals = meshFilter.sharedMesh.normals;
 		int[] triangles = meshFilter.sharedMesh.triangles;
 		Vector2[] uv = meshFilter.sharedMesh.uv;
-		int pseudoRandomSeed = 0;
+		int bumpCenterIndex = 0;
 		float randomFactor = 0.0f;
 		float mag = 0.0f;
 		float farDist = 0.0f;
@@ -26,7 +26,7 @@ public class PlanetTerrain : MonoBehaviour
 		for( int i = 0; i < m_bumps; i++ )
 		{
 			// The integer range excludes vertices.Length, so the index is always valid.
-			pseudoRandomSeed = Random.Range(0, vertices.Length );
+			bumpCenterIndex = Random.Range(0, vertices.Length );
 			randomFactor = Random.Range( -m_randomFactor, m_randomFactor );
 			// The influence radius scales with the bump strength. A factor of ±0.01 gives a radius
 			// of 0.03..0.09.
@@ -34,12 +34,12 @@ public class PlanetTerrain : MonoBehaviour
 
 			// Scaling the position vector pushes the vertex outward or inward from the mesh
 			// origin.
-			vertices[ pseudoRandomSeed ] = vertices[ pseudoRandomSeed ] * ( 1.0f + randomFactor );
+			vertices[ bumpCenterIndex ] = vertices[ bumpCenterIndex ] * ( 1.0f + randomFactor );
 			for( int vn = 0; vn < vertices.Length; vn++ )
 			{
 				// The radius is re-rolled for every vertex, which makes the bump edges ragged.
 				float a = farDist * Random.Range( m_minRndInfluenceDistPercent, m_maxRndInfluenceDistPercent );
-				mag = ( vertices[ pseudoRandomSeed ] - vertices[ vn ] ).sqrMagnitude;
+				mag = ( vertices[ bumpCenterIndex ] - vertices[ vn ] ).sqrMagnitude;
 				if( 0 < mag && mag < a*a )
 				{
 					// The centre vertex has mag 0 and was moved above. Displacement falls from the

@@ -44,13 +44,13 @@ public class Road : MonoBehaviour
 				Vector3[] vertices = mf.sharedMesh.vertices;
 				// Larger vertex offset used, so indexing i plus either offset stays inside the
 				// array.
-				int maxVertsPerSection = m_sideVertOffset > m_forwardVertOffset ? m_sideVertOffset : m_forwardVertOffset;
+				int maxVertOffset = m_sideVertOffset > m_forwardVertOffset ? m_sideVertOffset : m_forwardVertOffset;
 
 				// One sample per section of m_vertsPerSection vertices; a trailing partial section
 				// is skipped.
 				for (int i = 0; i < vertices.Length; i+=m_vertsPerSection)
 				{
-					if(i+maxVertsPerSection < vertices.Length)
+					if(i+maxVertOffset < vertices.Length)
 					{
 						// Point sits on the line to the side vertex, m_offset 1.3 placing it 30%
 						// beyond that vertex.

@@ -29,7 +29,7 @@ public class Util : MonoBehaviour
         return hashString.PadLeft(32, '0');
     }
 
-	public static string AddMutations(string a_name)
+	public static string AddUmlauts(string a_name)
 	{
 		// For example "Mu_nchen" becomes "München".
 		return a_name.Replace("a_", "ä").Replace("o_", "ö").Replace("u_", "ü");
