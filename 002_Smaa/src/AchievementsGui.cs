@@ -29,7 +29,7 @@ public class AchievementsGui : MonoBehaviour
 	public TextMesh m_txtUnlocked;
 
 	private const int c_levelCount = 10;
-	private const int c_trainCount = 4;
+	private const int c_trainCount = (int)Global.eTrainType.MAX;
 
 	void Update()
 	{

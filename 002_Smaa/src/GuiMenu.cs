@@ -1227,7 +1227,7 @@ public class GuiMenu : MonoBehaviour
 			PlayerPrefs.SetInt(Global.prefLevelsFinished, levelsfinished);
 			PlayerPrefs.SetString(Global.prefLng, lang);
 			Global.language = lang;
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < (int)Global.eTrainType.MAX; i++)
 			{
 				int p = 0 < (trainsMastered & (1 << i)) ? 1 : 0;
 				PlayerPrefs.SetInt(Global.trainTypeMastered + i, p);
@@ -1282,7 +1282,7 @@ public class GuiMenu : MonoBehaviour
 		stringOut += "_" + Global.language;
 		// _pref2_trainMastered
 		int mastered = 0;
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < (int)Global.eTrainType.MAX; i++)
 		{
 			mastered |= PlayerPrefs.GetInt(Global.trainTypeMastered + i, 0) << i;
 		}

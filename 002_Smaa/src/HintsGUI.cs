@@ -93,7 +93,7 @@ public class HintsGUI : MonoBehaviour
 		}
 		else if( 0.1f > Global.currentSpeed && null == curStop && Global.tripCounter > 100f
 				&& !m_topology.ReachedEnd( Global.tripCounter ) && Time.time > m_lastForcedBrakeTime+10.0f
-				&& null != nextSignal && 0 == nextSignal.m_type &&
+				&& null != nextSignal && eSignal.Hp == nextSignal.m_type &&
 				1 != nextSignal.GetState() && distance < 240 )
 		{
 			SetInfoBox( LNG.Get( "MENU_INGAME_HINT3" ) );
@@ -140,11 +140,11 @@ public class HintsGUI : MonoBehaviour
 							}
 						}
 					}
-					else if( 0 == nextSignal.m_type && 3 == nextSignal.GetState() && !m_train.HasToHandlePassengers() && 100.0f > distance )
+					else if( eSignal.Hp == nextSignal.m_type && 3 == nextSignal.GetState() && !m_train.HasToHandlePassengers() && 100.0f > distance )
 					{
 						txt = LNG.Get( "MENU_INGAME_HINT5" );
 					}
-					else if( 0 == nextSignal.m_type && 1 != nextSignal.GetState() && brakeDist > distance && 0 < m_topology.GetStopStationCount() )
+					else if( eSignal.Hp == nextSignal.m_type && 1 != nextSignal.GetState() && brakeDist > distance && 0 < m_topology.GetStopStationCount() )
 					{
 						txt = GetHintOnce( "MENU_INGAME_HINT2" );
 					}
