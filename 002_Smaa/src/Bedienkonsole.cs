@@ -54,10 +54,10 @@ public class Bedienkonsole : MonoBehaviour
 		// Once time runs out, timeInt goes negative. Integer / and % truncate toward zero, so Abs
 		// strips the sign and "-" is shown separately. Example: -75 shows 1, 1, 5.
 		int timeInt = maxTimeSec - (int)Global.tripTime;
-		string mins = Mathf.Abs( (int)( (timeInt) / 60 ) ).ToString();
-		int secs = (timeInt) % 60;
-		tripTimeGuiText[ 2 ].text = Mathf.Abs( (int)(secs%10) ).ToString();
-		tripTimeGuiText[ 1 ].text = Mathf.Abs( (int)(secs/10) ).ToString();
+		string mins = Mathf.Abs( timeInt / 60 ).ToString();
+		int secs = timeInt % 60;
+		tripTimeGuiText[ 2 ].text = Mathf.Abs( secs%10 ).ToString();
+		tripTimeGuiText[ 1 ].text = Mathf.Abs( secs/10 ).ToString();
 		tripTimeGuiText[ 0 ].text = mins;
 		if( timeInt < 0 )
 		{

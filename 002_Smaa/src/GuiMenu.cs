@@ -207,7 +207,7 @@ public class GuiMenu : MonoBehaviour
 			TextMesh levelBtnTxt = m_btnLevels[i].GetComponentInChildren<TextMesh>();
 			if (null != levelBtnTxt)
 			{
-				levelBtnTxt.text = (0 == i ? LNG.Get("TUTORIAL") : LNG.Get("GUI_TRACK") + " " + (i)) + "\n" + levelDistLookup[i] + " km";
+				levelBtnTxt.text = (0 == i ? LNG.Get("TUTORIAL") : LNG.Get("GUI_TRACK") + " " + i) + "\n" + levelDistLookup[i] + " km";
 			}
 
 			if (1 < i)
@@ -329,7 +329,7 @@ public class GuiMenu : MonoBehaviour
 				int displayScore = Mathf.Max((int)(m_maxEnergyWaste - Global.energyConsumption + 0.5f), 0);
 				string of = LNG.Get("MENU_OF");
 				string[] scoreStrings = new string[3] { IntToBeautyStr(energyScore), IntToBeautyStr(timeScore), IntToBeautyStr(totalScore) };
-				m_txtGameWinScores.text = scoreStrings[0] + " " + of + " " + IntToBeautyStr(10000) + "\n" + scoreStrings[1] + " " + of + " " + IntToBeautyStr(10000) + "\n" + scoreStrings[2] + " " + of + " " + IntToBeautyStr(20000) + string.Empty;
+				m_txtGameWinScores.text = scoreStrings[0] + " " + of + " " + IntToBeautyStr(10000) + "\n" + scoreStrings[1] + " " + of + " " + IntToBeautyStr(10000) + "\n" + scoreStrings[2] + " " + of + " " + IntToBeautyStr(20000);
 				m_txtGameWin.text = LNG.Get("MENU_WIN_NEW1").Replace("{1}", displayScore.ToString());
 				// don't allow to share the tutorial highscore
 				if (m_levelMan.GetLevelId()==0)
@@ -350,7 +350,7 @@ public class GuiMenu : MonoBehaviour
                   Debug.Log("(Application.isEditor) m_maxEnergyWaste: " + m_maxEnergyWaste + " Global.energyConsumption " + Global.energyConsumption);
                 }
         
-				PlayerPrefs.SetFloat(Global.prefkWhSaved, PlayerPrefs.GetFloat(Global.prefkWhSaved, 0f) + (float)displayScore);
+				PlayerPrefs.SetFloat(Global.prefkWhSaved, PlayerPrefs.GetFloat(Global.prefkWhSaved, 0f) + displayScore);
 
 				if (win)
 				{

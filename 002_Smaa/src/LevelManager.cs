@@ -91,11 +91,8 @@ public class LevelManager : MonoBehaviour
 
 		if (null != m_curTopology)
 		{
-			bool isNight = false;
-			bool isRaining = false;
-
-			isNight = m_curTopology.m_isNight;
-			isRaining = m_curTopology.m_isRaining;
+			bool isNight = m_curTopology.m_isNight;
+			bool isRaining = m_curTopology.m_isRaining;
 
 			// change skybox and sunlight
 			m_skybox = Camera.main.GetComponent<Skybox>();

@@ -595,7 +595,7 @@ public class MainMenuGUI : MonoBehaviour
         {
             GUILayout.BeginHorizontal();
             GUILayout.Space(10.0f);
-            GUILayout.Label(((int)(i/3) + 1).ToString() + ". ", GUILayout.Width(20.0f));
+            GUILayout.Label((i/3 + 1).ToString() + ". ", GUILayout.Width(20.0f));
             GUILayout.Label(highscores[i+0], GUILayout.Width(110.0f));
             GUILayout.Label(highscores[i+1], GUILayout.Width(80.0f));
             GUILayout.Label(highscores[i+2], GUILayout.Width(60.0f));
