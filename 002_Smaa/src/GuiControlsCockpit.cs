@@ -25,10 +25,6 @@ public class GuiControlsCockpit : MonoBehaviour
 
     bool m_btnDoorsDown = false;
     bool m_btnWachsamDown = false;
-    /// <summary>
-    /// Moves the font buffer text out of the hierarchy and far out of view, so it still renders but
-    /// is never seen.
-    /// </summary>
     bool m_btnFreiDown = false;
     bool m_btnBefehlDown = false;
     bool m_highlightBtnWachsam = false;
@@ -52,6 +48,8 @@ public class GuiControlsCockpit : MonoBehaviour
     void Start()
     {
         m_guimaster = (GUI3dMaster)FindObjectOfType( typeof( GUI3dMaster ) );
+        // Moves the font buffer text out of the hierarchy and far out of view, so it still renders but
+        // is never seen.
         m_txtFontBuffer.transform.parent = null;
         m_txtFontBuffer.transform.position = Vector3.up * 1000;
 
