@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class rainscript : MonoBehaviour
@@ -18,7 +17,7 @@ public class rainscript : MonoBehaviour
 		// explosionObject is set.
 		ParticleEmitter component = (ParticleEmitter)this.GetComponent(typeof(ParticleEmitter));
 		Particle[] particles = component.particles;
-		int[] keepIndices = new int[Extensions.get_length(particles)];
+		int[] keepIndices = new int[particles.Length];
 		int keepCount = 0;
 		// keepIndices is sized to the full array, so counting up to particleCount never overruns
 		// it.

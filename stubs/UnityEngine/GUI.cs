@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine's GUI: IMGUI (GUI, GUILayout, GUIUtility) recorded as text for the
-// screen, GUIText, GUITexture and UnityEngine.UI.InputField; also UnityScript's Array helper.
+// screen, GUIText, GUITexture and UnityEngine.UI.InputField.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -78,12 +78,4 @@ namespace UnityEngine
 namespace UnityEngine.UI
 {
 	public class InputField : MonoBehaviour { public string text = string.Empty; }
-}
-
-namespace UnityScript.Lang
-{
-	public static class Extensions
-	{
-		public static int get_length(System.Array a_array) { return a_array.Length; }
-	}
 }
