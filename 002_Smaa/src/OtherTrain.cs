@@ -44,7 +44,7 @@ public class OtherTrain : MonoBehaviour
         t_startRotation.y += 180;
         transform.position = m_topology.m_rail.m_waypoints[t_startIndex];
         transform.rotation = Quaternion.Euler(t_startRotation);
-        GameObject t_train = (GameObject)Instantiate(m_prefab, transform.position, transform.rotation);
+        GameObject t_train = Instantiate(m_prefab, transform.position, transform.rotation);
         t_train.transform.parent = transform;
 
         Transform t_wagon = null;
@@ -60,14 +60,14 @@ public class OtherTrain : MonoBehaviour
             t_script.speed = m_speed;
             t_script.trainRailOffset = m_trainRailOffset;
 
-			Transform t_sound = ((GameObject)Instantiate(m_soundPrefab, t_wagon.position, Quaternion.identity)).transform;
+			Transform t_sound = Instantiate(m_soundPrefab, t_wagon.position, Quaternion.identity).transform;
 			t_sound.parent = t_wagon;
         }
 
 		//headlights at last wagon:
 		if(null != m_headlightsPrefab && m_topology.m_isNight)
 		{
-			Transform t_headlights = ((GameObject)Instantiate(m_headlightsPrefab, transform.position, transform.rotation)).transform;
+			Transform t_headlights = Instantiate(m_headlightsPrefab, transform.position, transform.rotation).transform;
             // Attached to child 0 of the spawned train.
             t_headlights.parent = t_train.transform.GetChild(0);
 		}
